@@ -1,0 +1,54 @@
+using System.IO;
+using System.Drawing;
+using System.Drawing.Printing;
+
+namespace DataQuery 
+{
+	/// <summary>
+	/// 打印文本文件
+	/// </summary>
+	public class TextFilePrintDocument : PrintDocument
+	{
+		private Font printFont = null;
+		private StreamReader streamToPrint = null;
+		public TextFilePrintDocument(StreamReader streamToPrint)
+		{
+			this.streamToPrint = streamToPrint;
+		}
+		protected override void OnBeginPrint(PrintEventArgs ev)
+		{
+			base.OnBeginPrint (ev);
+            printFont = new Font("Arial", 10);
+        }
+		protected override void OnPrintPage(PrintPageEventArgs ev)
+		{
+			base.OnPrintPage (ev);
+            float linesPerPage = 0;
+            float yPos = 0;
+            int count = 0;
+            float leftMargin = ev.MarginBounds.Left;
+            float topMargin = ev.MarginBounds.Top;
+            string textLine = null;
+
+            // Calculate the number of lines per page.
+            linesPerPage = ev.MarginBounds.Height/
+            printFont.GetHeight(ev.Graphics);
+            // Print each line of the file. 
+            while (count < linesPerPage &&
+                ((textLine=streamToPrint.ReadLine())!=null)) 
+            {
+                yPos = topMargin + (count *
+                    printFont.GetHeight(ev.Graphics));
+                ev.Graphics.DrawString(textLine, printFont, Brushes.Black, 
+                    leftMargin, yPos, new StringFormat());
+                count++;
+            }
+
+            // If more lines exist, print another page.
+            if (textLine != null)
+                ev.HasMorePages = true;
+            else
+                ev.HasMorePages = false;
+		}
+	}
+}

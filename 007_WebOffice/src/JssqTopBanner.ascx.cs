@@ -1,0 +1,33 @@
+namespace WebOffice {
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+
+	public abstract class JssqTopBanner : System.Web.UI.UserControl {
+
+		public JssqTopBanner() {
+			this.Init += new System.EventHandler(Page_Init);
+		}
+
+		private void Page_Load(object sender, System.EventArgs e) {
+		}
+
+		#region Web 窗体设计器生成的代码
+		private void Page_Init(object sender, EventArgs e) {
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent() {    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

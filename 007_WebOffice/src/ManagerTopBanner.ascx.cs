@@ -1,0 +1,35 @@
+namespace WebOffice
+{
+    using System;
+    using System.Web;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.HtmlControls;
+
+    /// <summary>
+    ///		ManagerTopBanner 的摘要说明。
+    /// </summary>
+    public abstract class ManagerTopBanner : System.Web.UI.UserControl
+	{
+  
+        public ManagerTopBanner(){
+            Init += new System.EventHandler(Page_Init);
+        }
+
+        private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+		private void Page_Init(object sender, EventArgs e)
+		{
+			InitializeComponent();
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+    }
+}
