@@ -1,0 +1,1 @@
+-- 005 UnionService schema (filled by issue 2)
