@@ -10,15 +10,21 @@ namespace DataQuery
 	public class TextFilePrintDocument : PrintDocument
 	{
 		private Font printFont = null;
-		private StreamReader streamToPrint = null;
+		private TextReader streamToPrint = null;
 		public TextFilePrintDocument(StreamReader streamToPrint)
 		{
 			this.streamToPrint = streamToPrint;
 		}
+		public TextFilePrintDocument(TextReader streamToPrint, Font printFont)
+		{
+			this.streamToPrint = streamToPrint;
+			this.printFont = printFont;
+		}
 		protected override void OnBeginPrint(PrintEventArgs ev)
 		{
 			base.OnBeginPrint (ev);
-            printFont = new Font("Arial", 10);
+            if (printFont == null)
+                printFont = new Font("Arial", 10);
         }
 		protected override void OnPrintPage(PrintPageEventArgs ev)
 		{
@@ -49,6 +55,16 @@ namespace DataQuery
                 ev.HasMorePages = true;
             else
                 ev.HasMorePages = false;
+		}
+	}
+
+	/// <summary>
+	/// 打印文本(列表打印用)
+	/// </summary>
+	public class TextPrintDocument : TextFilePrintDocument
+	{
+		public TextPrintDocument(TextReader reader, Font font) : base(reader, font)
+		{
 		}
 	}
 }

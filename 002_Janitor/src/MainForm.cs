@@ -7,6 +7,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 using CalveDor;
+using SysManager;
 namespace Janitor
 {
 	public partial class MainForm : System.Windows.Forms.Form
@@ -352,7 +353,7 @@ namespace Janitor
 				}
 			}
 			myFlash.Hide();
-			LoginFrm mylogin=new LoginFrm(this.WebServiceUrl,PWD);
+			LoginFrm mylogin=new LoginFrm(this.WebServiceUrl,PWD,6);
 			mylogin.ShowDialog();
 			this.PurviewId=mylogin.PurviewId;
 			this.CurManagerId=mylogin.CurManagerId;
@@ -687,15 +688,15 @@ namespace Janitor
 			Janitor.SysManagerService.SysManagerService mysys=new Janitor.SysManagerService.SysManagerService();
 			mysys.Url=WebServiceUrl+"/SysManagerService.asmx";
 			
-			// A nonzero result counts as a recorded check-out. Each one takes the next entry of
-			// myInfo off the list; other rows stay.
+			// A nonzero result counts as a recorded check-out. It takes the entry of myInfo at the
+			// same position off the list; other rows stay.
 			int []Returnvalue=mysys.InsertJanitorInfo(myInfo,this.PurviewId,this.CurManagerId,PWD);
 			int j=-1;
 			foreach(int i in Returnvalue)
 			{
+				j++;
 				if(i!=0)
 				{
-					j++;
 					for(int k=0;k<this.StuList.Items.Count;k++)
 					{
 						if(this.StuList.Items[k].Text.Trim()==myInfo[j].StuNum.Trim())

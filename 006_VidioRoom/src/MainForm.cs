@@ -7,6 +7,7 @@ using VidioRoom.IdCardService;
 using System.Runtime.InteropServices;
 using System.Data;
 using System.Xml;
+using SysManager;
 
 namespace VidioRoom
 {

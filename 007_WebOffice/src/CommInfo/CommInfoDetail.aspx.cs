@@ -283,6 +283,7 @@ namespace WebOffice.CommInfo
 
 		private void UpLoadPicBtn_Click(object sender, System.EventArgs e)
 		{
+			Response.Redirect("UpLoadPic.aspx");
 		}
 	}
 }

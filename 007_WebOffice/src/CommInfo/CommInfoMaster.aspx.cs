@@ -326,7 +326,7 @@ namespace WebOffice.CommInfo
 					myrow0.BackColor = Color.FromName("#e6f0dd");
 					//创建列
 					TableCell mycell00=new TableCell();
-					mycell00.Text="<a href=\"" + HttpUtility.HtmlEncode("CommInfoDetail.aspx?Display=0&UserId=" + HttpUtility.UrlEncode(myrow["UserId"].ToString().Trim())) + "\">" 
+					mycell00.Text="<a href=\"" + HttpUtility.HtmlEncode("DetailInfo.aspx?UserId=" + HttpUtility.UrlEncode(myrow["UserId"].ToString().Trim())) + "\">" 
 						+ HttpUtility.HtmlEncode(myrow["Name"].ToString().Trim()) + "</a>";
 					mycell00.Width = Unit.Percentage(15);
 					//将创建的列添加到行中

@@ -11,6 +11,7 @@ using System.Configuration;
 using WebOffice.UserWebService;
 using WebOffice.SysManagerService;
 using UserControl = WebOffice.UserWebService.UserControl;
+using UserInfo = WebOffice.UserWebService.UserInfo;
 
 namespace WebOffice.CommInfo
 {
@@ -186,6 +187,7 @@ namespace WebOffice.CommInfo
 			UserControl UserObj = new UserControl();
 			UserObj.Url = (string) System.Configuration.ConfigurationSettings.AppSettings["UserWebServiceUrl"];
 			objUserInfo = UserObj.GetUserBasicInfo(iUserId);
+			this.myPic.ImageUrl = "myPicFrm.aspx?UserId=" + iUserId.ToString();
 
 			this.Nametxt.Text = objUserInfo.Name.Trim();
 			this.DeptIdtxt.Text = objUserInfo.DeptID.ToString().Trim();

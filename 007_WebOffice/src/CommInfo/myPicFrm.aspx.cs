@@ -8,6 +8,7 @@ using System.Configuration;
 using WebOffice.UserWebService;
 using WebOffice.SysManagerService;
 using UserControl = WebOffice.UserWebService.UserControl;
+using UserInfo = WebOffice.UserWebService.UserInfo;
 
 namespace WebOffice.CommInfo
 {

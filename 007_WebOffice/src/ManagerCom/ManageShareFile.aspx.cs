@@ -792,7 +792,7 @@ namespace WebOffice.ManagerCom
 				}
 				else
 				{
-					Session["SearchPageNo"]=PageNo-1;
+					Session["SearchPageNo"]=PageNo;
 				}
 			}
 			catch{}

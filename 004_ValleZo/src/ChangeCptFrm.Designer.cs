@@ -1,0 +1,49 @@
+namespace ValleZo
+{
+	public partial class ChangeCptFrm
+	{
+		private void InitializeComponent()
+		{
+			this.pictureBox1 = new System.Windows.Forms.PictureBox();
+			this.label1 = new System.Windows.Forms.Label();
+			this.label2 = new System.Windows.Forms.Label();
+			this.CurList = new System.Windows.Forms.ComboBox();
+			this.label3 = new System.Windows.Forms.Label();
+			this.NewList = new System.Windows.Forms.ComboBox();
+			this.SureBtn = new System.Windows.Forms.Button();
+			this.CloseBtn = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			this.pictureBox1.Location = new System.Drawing.Point(0, 0);
+			this.pictureBox1.Size = new System.Drawing.Size(340, 40);
+			this.label1.Location = new System.Drawing.Point(30, 50);
+			this.label1.Size = new System.Drawing.Size(280, 20);
+			this.label1.Text = "将上机者从当前计算机换到空闲计算机.";
+			this.label2.Location = new System.Drawing.Point(30, 82);
+			this.label2.Size = new System.Drawing.Size(70, 20);
+			this.label2.Text = "当前计算机:";
+			this.CurList.Location = new System.Drawing.Point(105, 79);
+			this.CurList.Size = new System.Drawing.Size(200, 21);
+			this.label3.Location = new System.Drawing.Point(30, 114);
+			this.label3.Size = new System.Drawing.Size(70, 20);
+			this.label3.Text = "新计算机:";
+			this.NewList.Location = new System.Drawing.Point(105, 111);
+			this.NewList.Size = new System.Drawing.Size(200, 21);
+			this.SureBtn.Location = new System.Drawing.Point(105, 150);
+			this.SureBtn.Text = "换机";
+			this.SureBtn.Click += new System.EventHandler(this.SureBtn_Click);
+			this.CloseBtn.Location = new System.Drawing.Point(205, 150);
+			this.CloseBtn.Text = "取消";
+			this.CloseBtn.Click += new System.EventHandler(this.CloseBtn_Click);
+			this.ClientSize = new System.Drawing.Size(340, 190);
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {this.pictureBox1, this.label1, this.label2, this.CurList, this.label3, this.NewList, this.SureBtn, this.CloseBtn});
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "ChangeCptFrm";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.Text = "换机";
+			this.Load += new System.EventHandler(this.ChangeCptFrm_Load);
+			this.ResumeLayout(false);
+		}
+	}
+}
