@@ -152,7 +152,7 @@ namespace WebOffice.Mail
 			Session.Remove("MailSubject");
 			Session.Remove("MailContent");
 			Session.Remove("MailCopyTo");
-			Session.Remove("MailCopyToIds");
+			Session.Remove("MailCopyToId");
 		}
 
 		private void IB_Save_Click(object sender, System.Web.UI.ImageClickEventArgs e)
@@ -256,7 +256,7 @@ namespace WebOffice.Mail
 					}
 					MyAttachmentArray[i] = FilePath;
 				}
-				int ret = EMailServer.SendMail((int)UserId, TB_ReceiverId.Text, this.TB_Subject.Text, this.TB_CopyToId.Text, Server.HtmlEncode(this.TB_Content.Text), (short)this.DDL_Priority.SelectedIndex, Attachment, ReceiveArray, MyAttachmentArray, this.CB_Save.Checked);
+				int ret = EMailServer.SendMail((int)UserId, TB_ReceiverId.Text, this.TB_Subject.Text, this.TB_CopyToId.Text, Server.HtmlEncode(this.TB_Content.Text), (short)this.DDL_Priority.SelectedIndex, Attachment + "；", ReceiveArray, MyAttachmentArray, this.CB_Save.Checked);
 				if(ret > 0)
 				{
 					ClearSession();

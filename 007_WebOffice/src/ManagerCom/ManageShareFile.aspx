@@ -16,6 +16,6 @@
 <asp:Table id="DocTable" runat="server" Width="100%" CellSpacing="1"></asp:Table>
 <p><asp:Label id="Numstxt" runat="server" />
 <asp:Button id="PrePageBtn" runat="server" Text="上一页" /> <asp:Button id="NextPageBtn" runat="server" Text="下一页" />
-第<asp:DropDownList id="PageList" runat="server" AutoPostBack="true" />页
+<asp:DropDownList id="PageList" runat="server" AutoPostBack="true" />
 <asp:Button id="DeleteBtn" runat="server" Text="删除" /></p>
 </form></body></html>

@@ -8,6 +8,6 @@
 <asp:Table id="WorkTable" runat="server" Width="100%" CellSpacing="1"></asp:Table>
 <p><asp:Label id="NumsLabel" runat="server" />
 <asp:Button id="Button1" runat="server" Text="上一页" /> <asp:Button id="Button2" runat="server" Text="下一页" />
-第<asp:DropDownList id="PageList" runat="server" AutoPostBack="true" />页
+<asp:DropDownList id="PageList" runat="server" AutoPostBack="true" />
 <asp:Button id="Button3" runat="server" Text="删除" /></p>
 </form></body></html>

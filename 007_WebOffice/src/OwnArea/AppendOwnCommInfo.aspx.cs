@@ -116,7 +116,7 @@ namespace WebOffice.OwnArea
 		/// <param name="e"></param>
 		private void BackBtn_Click(object sender, System.EventArgs e)
 		{
-			Response.Redirect("OwnCommInfoMaster.aspx");
+			Response.Redirect("OwnCommInfo.aspx");
 		}
 
 
@@ -183,7 +183,7 @@ namespace WebOffice.OwnArea
 			int ret = AppendManInfo();
 			if(ret>0)
 			{
-				Response.Redirect("OwnCommInfoMaster.aspx");
+				Response.Redirect("OwnCommInfo.aspx");
 			}
 			else
 			{

@@ -225,7 +225,7 @@ namespace WebOffice.OwnArea
 		//表格翻页控制
 		private void TableControl(int RecordCount)
 		{
-			PageCount=RecordCount/DisplayNumOnePage+1;
+			PageCount=Math.Max(1,(RecordCount+DisplayNumOnePage-1)/DisplayNumOnePage);
 				
 			CurPageNo.Text=GoPageNotxt.Text;
 

@@ -184,7 +184,7 @@ namespace WebOffice.OwnArea
 
 		private void BackBtn_Click(object sender, System.EventArgs e)
 		{
-			Response.Redirect("OwnCommInfoMaster.aspx");
+			Response.Redirect("OwnCommInfo.aspx");
 		}
 
 		private void SaveBackBtn_Click(object sender, System.EventArgs e)
@@ -196,7 +196,7 @@ namespace WebOffice.OwnArea
 			if(bok)
 			{
 				
-				Response.Redirect("OwnCommInfoMaster.aspx", true);
+				Response.Redirect("OwnCommInfo.aspx", true);
 			}
 			else
 			{

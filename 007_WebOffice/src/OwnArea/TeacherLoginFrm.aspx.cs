@@ -76,6 +76,7 @@ namespace WebOffice.OwnArea
 				Session["UserId"]=iUserId;
 				Session["UserName"]=Usertxt.Text.Trim();
 				this.Session["TeacherOK"]="TRUE";
+				this.Session["PostOfficeOk"]="TRUE";
 				Response.Redirect("TeacherMainFrm.aspx");
 			}
 			else

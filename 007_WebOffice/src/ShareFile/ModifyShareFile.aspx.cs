@@ -82,6 +82,8 @@ namespace WebOffice.ShareFile
 			FileId=GetFileId();
 
 			//显示类型
+			// Loaded on the first request only, so a postback keeps the edited fields for Save.
+			if(IsPostBack) return;
 			CreateTypeList();
 					
 			//显示文件详细信息
@@ -431,9 +433,8 @@ namespace WebOffice.ShareFile
 										
 						HyperLink AccessoryHyper1=new HyperLink();
 						AccessoryHyper1.Text=AccessoryTrueName;
-						// The link carries the full stored path, URL-encoded, while the text shows
-						// only the file name.
-						AccessoryHyper1.NavigateUrl="../DownLoad.aspx?type=Share&file="+Server.UrlEncode(Arr[i].Trim());
+						// The link hands the folder and the file name to ShareFile/DownLoad.aspx.
+						AccessoryHyper1.NavigateUrl="../ShareFile/DownLoad.aspx?FilePath="+Server.UrlEncode(AccPath)+"&FileName="+Server.UrlEncode(AccessoryTrueName);
 						AccessoryPanel.Controls.Add(AccessoryHyper1);
 
 						HyperLink AccessoryHyper2=new HyperLink();
@@ -469,13 +470,43 @@ namespace WebOffice.ShareFile
 		//保存按钮事件
 		private void SaveBtn_Click(object sender, System.EventArgs e)
 		{
-			
+			if(SaveFile())
+			{
+				CreateTypeList();
+				DisplayFileDetail(GetFileId());
+				Response.Write("<script language=javascript>window.open('SaveSuccess.htm','成功','')</script>");
+			}
+			else
+				Response.Write("<script language=javascript>window.open('SaveError.htm','错误','')</script>");
 		}
 
 		//保存并返回按钮事件
 		private void SaveBackBtn_Click(object sender, System.EventArgs e)
 		{
-			
+			if(SaveFile())
+			{
+				SetSessionInfo();
+				Response.Redirect("ManageShareFile.aspx");
+			}
+			else
+				Response.Write("<script language=javascript>window.open('SaveError.htm','错误','')</script>");
+		}
+
+		//保存编辑的名称、类型、来源和内容；状态和附件不变
+		private bool SaveFile()
+		{
+			WebOffice.ShareFileService.ShareFileService SrvShareFile=new WebOffice.ShareFileService.ShareFileService();
+			SrvShareFile.Url=System.Configuration.ConfigurationSettings.AppSettings["ShareFileServiceUrl"].Trim();
+			DataRow FileRow=SrvShareFile.GetShareFileDetailInfo(GetFileId()).Tables["sp_select_ShareFileDetail"].Rows[0];
+			WebOffice.ShareFileService.ShareFileInfo Info=new WebOffice.ShareFileService.ShareFileInfo();
+			Info.FileID=GetFileId();
+			Info.Name=Nametxt.Text.Trim();
+			Info.Type=int.Parse(TypeList.SelectedItem.Value);
+			Info.Provide=Providetxt.Text.Trim();
+			Info.Content=Contenttxt.Text.Trim();
+			Info.State=int.Parse(FileRow["State"].ToString().Trim());
+			Info.Accessory=FileRow["Accessory"].ToString().Trim();
+			return Info.Name!="" && SrvShareFile.ModifyShareFileInfo(Info);
 		}
 
 		//发布　事件

@@ -236,9 +236,9 @@ namespace WebOffice.ShareFile
 						FileName=TakeAccessoryName(AccArray[i].Trim());
 						HyperLink hl=new HyperLink();
 						hl.Text=Server.HtmlEncode(FileName);
-						// The link carries the full stored entry, URL-encoded, while the visible
-						// text is only the HTML-encoded file name.
-						hl.NavigateUrl="../DownLoad.aspx?type=Share&file="+Server.UrlEncode(AccArray[i].Trim());
+						// The link hands the folder and the file name to DownLoad.aspx, while the
+						// visible text is only the HTML-encoded file name.
+						hl.NavigateUrl="DownLoad.aspx?FilePath="+Server.UrlEncode(Folder)+"&FileName="+Server.UrlEncode(FileName);
 						AccessoryPanel.Controls.Add(hl);
 
 						// Spacer between consecutive attachment links.

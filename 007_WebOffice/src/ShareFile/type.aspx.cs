@@ -157,7 +157,7 @@ namespace WebOffice.ShareFile
 
 		private void BackBtn_Click(object sender, System.EventArgs e)
 		{
-			Response.Redirect("ManageShareFileMaster.aspx");
+			Response.Redirect("../ManagerCom/ManageShareFile.aspx");
 		}
 	}
 }

@@ -69,6 +69,7 @@ namespace WebOffice.OwnArea.DatePlan
 			this.lkbtnPre.Click += new System.EventHandler(this.lkbtnPre_Click);
 			this.lkbtnBack.Click += new System.EventHandler(this.lkbtnBack_Click);
 			this.lkbtnLast.Click += new System.EventHandler(this.lkbtnLast_Click);
+			this.lkbtnNewPlan1.Click += new System.EventHandler(this.lkbtnNewPlan_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion

@@ -326,7 +326,7 @@ namespace WebOffice.OwnArea.Mail
 				 }
 
 
-				if(EMailServer.SendMail(UserId,TB_ReceiverId.Text,TB_Subject.Text,TB_CopyToId.Text,Server.HtmlEncode(TB_Content.Text),(short)DDL_Priority.SelectedIndex,atts,receivers,newAccs,CB_Save.Checked)>0)
+				if(EMailServer.SendMail(UserId,TB_ReceiverId.Text,TB_Subject.Text,TB_CopyToId.Text,Server.HtmlEncode(TB_Content.Text),(short)DDL_Priority.SelectedIndex,atts+"；",receivers,newAccs,CB_Save.Checked)>0)
 				{
 					ClearSession();
 					Response.Redirect("SendSuccess.htm",true);

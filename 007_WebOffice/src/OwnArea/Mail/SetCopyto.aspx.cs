@@ -207,15 +207,14 @@ namespace WebOffice.OwnArea.Mail {
 			{
 				if( LB_UsersSelected.Items[i].Selected )
 				{
-					// This removes the first matching text plus the comma after it. IndexOf can
-					// match inside a longer name or id, e.g. removing id "1" from "11,1," cuts the
-					// start of "11".
-					int index = TextBox_Name.Text.IndexOf( LB_UsersSelected.Items[i].Text );
+					// This removes the whole entry plus the comma after it; the commas around the
+					// entry keep id "1" from matching inside "11,1,".
+					int index = ( "," + TextBox_Name.Text ).IndexOf( "," + LB_UsersSelected.Items[i].Text + "," );
 					if( index > -1 )
 					{
 						TextBox_Name.Text = TextBox_Name.Text.Substring( 0, index ) + TextBox_Name.Text.Substring( index + LB_UsersSelected.Items[i].Text.Length + 1 );
 					}
-					index = TextBox_Id.Text.IndexOf( LB_UsersSelected.Items[i].Value );
+					index = ( "," + TextBox_Id.Text ).IndexOf( "," + LB_UsersSelected.Items[i].Value + "," );
 					if( index > -1 )
 					{
 						TextBox_Id.Text = TextBox_Id.Text.Substring( 0, index ) + TextBox_Id.Text.Substring( index + LB_UsersSelected.Items[i].Value.Length + 1 );

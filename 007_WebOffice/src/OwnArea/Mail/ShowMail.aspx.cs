@@ -132,7 +132,7 @@ namespace WebOffice.OwnArea.Mail
 					string[] FileArray = Filepath.Split('；');
 					for(int i=0;i<FileArray.Length;i++)
 					{
-						string a="<p><a href='../../DownLoad.aspx?type=mail&file=" + Server.UrlEncode(FileArray.GetValue(i).ToString()) + "'>" + FileArray.GetValue(i).ToString() + "</a></p>";
+						string a="<p><a href='../../ShareFile/DownLoad.aspx?FilePath=" + Server.UrlEncode(Path) + "&FileName=" + Server.UrlEncode(FileArray.GetValue(i).ToString()) + "'>" + FileArray.GetValue(i).ToString() + "</a></p>";
 						P_Accessory.Controls.Add(new LiteralControl(a));
 					}
 
@@ -187,7 +187,7 @@ namespace WebOffice.OwnArea.Mail
 					
 					for(int i=0; i<arrFile.Length; i++)
 					{
-						string a="<p><a href='../../DownLoad.aspx?type=mail&file=" + Server.UrlEncode(arrFile.GetValue(i).ToString()) + "'>" + arrFile.GetValue(i).ToString() + "</a></p>";
+						string a="<p><a href='../../ShareFile/DownLoad.aspx?FilePath=" + Server.UrlEncode(Path) + "&FileName=" + Server.UrlEncode(arrFile.GetValue(i).ToString()) + "'>" + arrFile.GetValue(i).ToString() + "</a></p>";
 						P_Accessory.Controls.Add(new LiteralControl(a));
 					}
 

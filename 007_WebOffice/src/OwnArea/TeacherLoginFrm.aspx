@@ -1,0 +1,11 @@
+<%@ Page Language="c#" AutoEventWireup="false" Inherits="WebOffice.OwnArea.TeacherLoginFrm" %>
+<%@ Register TagPrefix="uc" TagName="Banner" Src="../JssqTopBanner.ascx" %>
+<html><head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>教师社区</title><link rel="stylesheet" href="../style.css"></head>
+<body><form id="Form1" method="post" runat="server">
+<uc:Banner runat="server" />
+<table align="center" cellpadding="4">
+<tr><td>用户名：</td><td><asp:TextBox id="Usertxt" runat="server" /></td></tr>
+<tr><td>密码：</td><td><asp:TextBox id="Pwdtxt" runat="server" TextMode="Password" /></td></tr>
+<tr><td></td><td><asp:Button id="LoginBtn" runat="server" Text="登录" /> <asp:Button id="CloseBtn" runat="server" Text="关闭" /></td></tr>
+</table>
+</form></body></html>
