@@ -97,12 +97,12 @@ CREATE TABLE surveyoption (
 	KEY (surveyid)
 );
 
--- Seed: the users and forums that no job creates.
+-- Seed: the forums that no job creates, and the staff of stubs/Services/seed.xml (the stand-in store writes later changes through).
 INSERT INTO comaddresslist (userid, name, nick, email) VALUES
-	(1, '管理员', 'admin', 'admin@example.com'),
-	(2, '张三', '小张', 'zhangsan@example.com'),
-	(3, '李四', '小李', 'lisi@example.com'),
-	(4, '王五', '小王', 'wangwu@example.com');
+	(1, '张伟', '老张', 'zhangwei@example.com'),
+	(2, '李娜', '小李', 'lina@example.com'),
+	(3, '王强', '小王', 'wangqiang@example.com'),
+	(4, '赵敏', '小赵', 'zhaomin@example.com');
 INSERT INTO bbstype (typeid, type, managerid) VALUES (1, '综合讨论', 1), (2, '技术交流', 2);
 
 -- Names of an id list ("3,5,") in the same order, each followed by ','.

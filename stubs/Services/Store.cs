@@ -7,6 +7,8 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Web;
+using System.Web.Configuration;
+using MySqlConnector;
 
 namespace UnionStubs
 {
@@ -38,6 +40,12 @@ namespace UnionStubs
 			"QuitCards: QuitId#, StuNum, StuName, DeptId#, JobId#, Balance$, QuitMoney$, QuitDate!, UserId#",
 			"Janitors: JanitorId#, PurviewId#, StuNum, StuId#, InTime!, OutTime!, MemoInfo, UserId#",
 			"Company: CompanyId#, Address, Phone, Fax",
+			"WorkStates: WorkId#, Type#, Caption, Content, Editer, EditOffice, PutOutTime!",
+			"CodeLib: CD#, Name",
+			"ShareFiles: FileId#, Name, Type#, Provide, Content, State#, Accessory, UpdateTime!",
+			"Persons: PersonId#, UserId#, Name, Sex, Job, CompanyName, CompanyAddress, CompanyHomePage, HomeAddress, OfficePhone, HomePhone, Mobile, Bp, Email",
+			"DatePlans: PlanId#, UserId#, Subject, DateFrom, DateTo, Content, State#",
+			"Counter: CounterId#, Count#",
 		};
 
 		// Id columns that point at another table's row; Get follows them for columns a row does not hold itself.
@@ -85,7 +93,9 @@ namespace UnionStubs
 						foreach (DataColumn c in t.Columns)
 							if (r.IsNull(c) && c.DataType != typeof(DateTime)) r[c] = Blank(c.DataType);
 				ds.AcceptChanges();
-				return data = ds;
+				data = ds;
+				MailNames();
+				return data;
 			}
 		}
 
@@ -103,6 +113,30 @@ namespace UnionStubs
 			Data.WriteXml(file + ".tmp", XmlWriteMode.WriteSchema);
 			if (File.Exists(file)) File.Delete(file);
 			File.Move(file + ".tmp", file);
+			MailNames();
+		}
+
+		static string mailNames;
+
+		/// <summary>Writes the staff's id, name, nick and email through to 005's mail address list (MariaDB comaddresslist) when they have changed.</summary>
+		static void MailNames()
+		{
+			string now = string.Join("\n", Rows("Users").Select(r => r[0] + "\t" + r["Name"] + "\t" + r["Nick"] + "\t" + r["Email"]));
+			if (now == mailNames) return;
+			using (MySqlConnection c = new MySqlConnection(WebConfigurationManager.AppSettings["DSN"]))
+			{
+				c.Open();
+				foreach (DataRow r in Rows("Users"))
+				{
+					MySqlCommand cmd = new MySqlCommand("REPLACE INTO comaddresslist (userid, name, nick, email) VALUES (@id, @name, @nick, @email)", c);
+					cmd.Parameters.AddWithValue("@id", r[0]);
+					cmd.Parameters.AddWithValue("@name", r["Name"]);
+					cmd.Parameters.AddWithValue("@nick", r["Nick"]);
+					cmd.Parameters.AddWithValue("@email", r["Email"]);
+					cmd.ExecuteNonQuery();
+				}
+			}
+			mailNames = now;
 		}
 
 		public static DataTable T(string table) { return Data.Tables[table]; }

@@ -1,5 +1,5 @@
 // CommonInfoService jobs (forum and survey) over SOAP against the hosted /UnionService.
-// Forums 1 综合讨论 (master admin) and 2 技术交流 (master 小张) and the users are seeded in schema.sql.
+// Forums 1 综合讨论 (master 老张) and 2 技术交流 (master 小李) and the users are seeded in schema.sql.
 using System;
 using System.Data;
 using Xunit;
@@ -36,7 +36,7 @@ public class ForumTests
 		Assert.Equal("技术交流", types.Select("typeid=2")[0]["type"]);
 		DataRow master = ci.GetFormMaster(2).Tables["master"].Rows[0];
 		Assert.Equal("技术交流", master["type"]);
-		Assert.Equal("小张", master["nick"]);
+		Assert.Equal("小李", master["nick"]);
 	}
 
 	[Fact]
@@ -53,7 +53,7 @@ public class ForumTests
 
 		DataTable all = ci.GetBBSAll(5, 2).Tables[0];
 		Assert.Equal(subject, all.Rows[0]["subject"]);
-		Assert.Equal("小李", all.Rows[0]["nick"]);
+		Assert.Equal("小王", all.Rows[0]["nick"]);
 		Assert.Empty(ci.GetBBSInfo(4, 2).Tables[0].Select("SUBJECT='" + subject + "'"));	// a reply is no thread of its author
 	}
 
@@ -64,7 +64,7 @@ public class ForumTests
 		DataRow post = ci.GetOneBBS((int)thread["BBSID"]).Tables["bbs"].Rows[0];
 		Assert.Equal("读帖", post["subject"]);
 		Assert.Equal("内容", post["content"]);
-		Assert.Equal("小张", post["nick"]);
+		Assert.Equal("小李", post["nick"]);
 		Assert.Equal("zhangsan@example.com", post["email"]);
 	}
 

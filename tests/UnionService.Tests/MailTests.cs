@@ -1,4 +1,4 @@
-// EMailService jobs over SOAP against the hosted /UnionService (users 2 张三, 3 李四, 4 王五 are seeded in schema.sql).
+// EMailService jobs over SOAP against the hosted /UnionService (users 2 李娜, 3 王强, 4 赵敏 are seeded in schema.sql).
 using System;
 using System.Data;
 using Xunit;
@@ -26,15 +26,15 @@ public class MailTests
 		Assert.Equal("Received", list.Tables[0].TableName);
 		DataRow row = First(list);
 		Assert.Equal(subject, row["Subject"]);
-		Assert.Equal("张三,", row["Name"]);
+		Assert.Equal("李娜,", row["Name"]);
 		Assert.Equal("0", row["NewOrOld"].ToString());
 		Assert.Equal("2", row["Priority"].ToString());
 		Assert.Equal("0", row["Exist"].ToString());
 		Assert.Equal(DateTime.Today, ((DateTime)row["Sendtime"]).Date);
 
 		DataRow detail = First(mail.GetReceivedMailDetailInfo((int)row["Receivedid"]));
-		Assert.Equal("李四,王五,", detail["SendTo"]);
-		Assert.Equal("张三", detail["Name"]);
+		Assert.Equal("王强,赵敏,", detail["SendTo"]);
+		Assert.Equal("李娜", detail["Name"]);
 		Assert.Equal("正文", detail["Content"]);
 		Assert.Equal(newBefore, mail.GetReceivedNewCount(4));	// reading it marks it read
 	}
@@ -59,9 +59,9 @@ public class MailTests
 		Assert.Equal(1, mail.GetSentCount(sender));
 		DataRow row = First(mail.GetSendMailPartInfo(sender, 0, 10));
 		Assert.Equal(subject, row["Subject"]);
-		Assert.Equal("李四,王五,", row["SendTo"]);
+		Assert.Equal("王强,赵敏,", row["SendTo"]);
 		DataRow detail = First(mail.GetSendMailDetailInfo((int)row["Sendedid"]));
-		Assert.Equal("张三,", detail["CopyTo"]);
+		Assert.Equal("李娜,", detail["CopyTo"]);
 		Assert.Equal("b.txt", detail["Filepath"]);
 	}
 
@@ -75,10 +75,10 @@ public class MailTests
 		Assert.Equal(1, mail.GetDraftCount(sender));
 		DataRow row = First(mail.GetDraftMailPartInfo(sender, 0, 10));
 		Assert.Equal("草稿二", row["Subject"]);
-		Assert.Equal("王五,李四,", row["SentTo"]);
+		Assert.Equal("赵敏,王强,", row["SentTo"]);
 		DataRow detail = First(mail.GetDraftMailDetailInfo(sender, id));
 		Assert.Equal("4,3,", detail["SentToId"]);
-		Assert.Equal("张三,", detail["CopyTo"]);
+		Assert.Equal("李娜,", detail["CopyTo"]);
 		Assert.Equal("新", detail["Content"]);
 		Assert.Equal(0, mail.GetDraftMailDetailInfo(sender + 1, id).Tables[0].Rows.Count);
 	}
@@ -105,7 +105,7 @@ public class MailTests
 		Assert.Equal("Deleted", trash.TableName);
 		Assert.Single(trash.Rows);
 		Assert.Equal("1", trash.Rows[0]["Box"].ToString());
-		Assert.Equal("张三,", trash.Rows[0]["SentTo"]);
+		Assert.Equal("李娜,", trash.Rows[0]["SentTo"]);
 		Assert.True(mail.RevertMail("1,1,", ids));
 		Assert.Equal(2, mail.GetReceivedCount(user));
 		Assert.Equal(0, mail.GetDeletedCount(user));
