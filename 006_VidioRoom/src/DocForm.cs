@@ -247,7 +247,6 @@ namespace VidioRoom {
                 MessageBox.Show("请先选中要提取的资料", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            this.IsAbort = false;
             int slen = this.DocList.SelectedItems.Count;
             this.ChooseDocId = new int[slen];
             for (int i = 0; i < slen; i++) {
@@ -263,6 +262,7 @@ namespace VidioRoom {
                 // Tag carries DocId as text, set when the list is filled.
                 this.ChooseDocId[i] = int.Parse(this.DocList.SelectedItems[i].Tag.ToString().Trim());
             }
+            this.IsAbort = false;
             this.Close();
         }
 

@@ -175,8 +175,7 @@ namespace VidioRoom
 			this.label4.Text = "提取的资料";
 			this.BorrowList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {this.columnHeader7, this.columnHeader8, this.columnHeader9});
 			this.BorrowList.Location = new System.Drawing.Point(8, 192);
-			this.BorrowList.Size = new System.Drawing.Size(264, 200);
-			this.BorrowList.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.BorrowList.Size = new System.Drawing.Size(264, 236);
 			this.BorrowList.View = System.Windows.Forms.View.Details;
 			this.BorrowList.FullRowSelect = true;
 			this.BorrowList.HideSelection = false;
@@ -188,21 +187,18 @@ namespace VidioRoom
 			this.columnHeader8.Width = 110;
 			this.columnHeader9.Text = "位置";
 			this.columnHeader9.Width = 80;
-			this.ChooseBtn.Location = new System.Drawing.Point(8, 400);
+			this.ChooseBtn.Location = new System.Drawing.Point(8, 440);
 			this.ChooseBtn.Size = new System.Drawing.Size(80, 24);
-			this.ChooseBtn.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
 			this.ChooseBtn.Text = "提取资料";
 			this.ChooseBtn.Enabled = false;
 			this.ChooseBtn.Click += new System.EventHandler(this.ChooseBtn_Click);
-			this.InBtn.Location = new System.Drawing.Point(100, 400);
+			this.InBtn.Location = new System.Drawing.Point(100, 440);
 			this.InBtn.Size = new System.Drawing.Size(80, 24);
-			this.InBtn.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
 			this.InBtn.Text = "入室";
 			this.InBtn.Enabled = false;
 			this.InBtn.Click += new System.EventHandler(this.InBtn_Click);
-			this.OutBtn.Location = new System.Drawing.Point(192, 400);
+			this.OutBtn.Location = new System.Drawing.Point(192, 440);
 			this.OutBtn.Size = new System.Drawing.Size(80, 24);
-			this.OutBtn.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
 			this.OutBtn.Text = "出室";
 			this.OutBtn.Enabled = false;
 			this.OutBtn.Click += new System.EventHandler(this.OutBtn_Click);
@@ -234,11 +230,11 @@ namespace VidioRoom
 			this.columnHeader2.Text = "姓名";
 			this.columnHeader2.Width = 70;
 			this.columnHeader3.Text = "部门";
-			this.columnHeader3.Width = 90;
+			this.columnHeader3.Width = 80;
 			this.columnHeader4.Text = "职务";
 			this.columnHeader4.Width = 60;
 			this.columnHeader5.Text = "入室时间";
-			this.columnHeader5.Width = 120;
+			this.columnHeader5.Width = 100;
 			// 
 			// contextMenu1 (SeatList), contextMenu2 (BorrowList)
 			// 
