@@ -28,13 +28,13 @@ namespace SysManager
 			this.SureBtn.Text = "确定";
 			this.SureBtn.Click += new System.EventHandler(this.SureBtn_Click);
 			this.AcceptButton = this.SureBtn;
-			this.ClientSize = new Size(344, 168);
 			this.Controls.AddRange(new Control[] { this.pictureBox1, this.label1, this.groupBox1, this.label4, this.label5, this.SureBtn });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
+			this.ClientSize = new Size(344, 168);
 			this.Text = "关于本系统";
 		}
 		#endregion

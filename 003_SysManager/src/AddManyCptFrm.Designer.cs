@@ -62,13 +62,13 @@ namespace SysManager
 			this.AbortBtn.Text = "取消";
 			this.AbortBtn.Click += new System.EventHandler(this.AbortBtn_Click);
 			this.CancelButton = this.AbortBtn;
-			this.ClientSize = new Size(368, 256);
 			this.Controls.AddRange(new Control[] { this.pictureBox1, this.label1, this.label2, this.groupBox1, this.SureBtn, this.AbortBtn });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
+			this.ClientSize = new Size(368, 256);
 			this.Text = "批量新增计算机";
 		}
 		#endregion

@@ -38,12 +38,11 @@ namespace SysManager
 			this.CloseBtn.SetBounds(213, 156, 75, 23);
 			this.CloseBtn.Text = "取消";
 			this.CloseBtn.Click += new System.EventHandler(this.CloseBtn_Click);
-			this.ClientSize = new Size(304, 192);
 			this.Controls.AddRange(new Control[] { this.pictureBox1, this.label1, this.label2, this.Marktxt, this.label3, this.BeginNumtxt, this.label4, this.Numstxt, this.SureBtn, this.CloseBtn });
-			this.ControlBox = false;
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
+			this.ClientSize = new Size(304, 192);
 			this.Text = "批量新增座位";
 		}
 		#endregion

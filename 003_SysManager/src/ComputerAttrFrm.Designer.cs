@@ -65,13 +65,13 @@ namespace SysManager
 			this.ApplyBtn.Text = "应用";
 			this.ApplyBtn.Click += new System.EventHandler(this.ApplyBtn_Click);
 			this.CancelButton = this.CloseBtn;
-			this.ClientSize = new Size(352, 312);
 			this.Controls.AddRange(new Control[] { this.tabControl1, this.SureBtn, this.CloseBtn, this.ApplyBtn });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
+			this.ClientSize = new Size(352, 312);
 			this.Text = "计算机属性";
 			this.Load += new System.EventHandler(this.ComputerAttrFrm_Load);
 		}

@@ -114,13 +114,13 @@ namespace SysManager
 			this.ApplyBtn.Text = "应用";
 			this.ApplyBtn.Click += new System.EventHandler(this.ApplyBtn_Click);
 			this.CancelButton = this.CloseBtn;
-			this.ClientSize = new Size(368, 348);
 			this.Controls.AddRange(new Control[] { this.tabControl1, this.SureBtn, this.CloseBtn, this.ApplyBtn });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
+			this.ClientSize = new Size(368, 348);
 			this.Text = "机房属性";
 			this.Load += new System.EventHandler(this.ComputerRoomAttrFrm_Load);
 		}

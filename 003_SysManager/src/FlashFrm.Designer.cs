@@ -10,10 +10,10 @@ namespace SysManager
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FlashFrm));
 			this.BackgroundImage = ((Image)(resources.GetObject("$this.BackgroundImage")));
-			this.ClientSize = new Size(400, 240);
 			this.FormBorderStyle = FormBorderStyle.None;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterScreen;
+			this.ClientSize = new Size(400, 240);
 			this.Text = "FlashFrm";
 		}
 		#endregion

@@ -52,13 +52,13 @@ namespace SysManager
 			this.ApplyBtn.Text = "应用";
 			this.ApplyBtn.Click += new System.EventHandler(this.ApplyBtn_Click);
 			this.CancelButton = this.AbortBtn;
-			this.ClientSize = new Size(352, 296);
 			this.Controls.AddRange(new Control[] { this.tabControl1, this.SureBtn, this.AbortBtn, this.ApplyBtn });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
+			this.ClientSize = new Size(352, 296);
 			this.Text = "职务属性";
 			this.Load += new System.EventHandler(this.JobAttrFrm_Load);
 		}

@@ -43,12 +43,11 @@ namespace SysManager
 			this.CloseBtn.SetBounds(225, 172, 75, 23);
 			this.CloseBtn.Text = "取消";
 			this.CloseBtn.Click += new System.EventHandler(this.CloseBtn_Click);
-			this.ClientSize = new Size(320, 208);
 			this.Controls.AddRange(new Control[] { this.pictureBox1, this.label1, this.label4, this.RoomList, this.label2, this.ManagerList, this.label3, this.Keytxt, this.SureBtn, this.CloseBtn });
-			this.ControlBox = false;
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterScreen;
+			this.ClientSize = new Size(320, 208);
 			this.Text = "管理员登录";
 			this.Load += new System.EventHandler(this.LoginFrm_Load);
 		}

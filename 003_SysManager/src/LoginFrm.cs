@@ -32,7 +32,7 @@ namespace SysManager
         /// <summary>
         /// Lets the caller tell a cancelled dialog from a completed login.
         /// </summary>
-        public bool IsAbort=false;
+        public bool IsAbort=true;
         /// <summary>
         /// 必需的设计器变量。
         /// </summary>

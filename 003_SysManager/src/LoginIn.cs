@@ -10,7 +10,7 @@ namespace SysManager
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.ComboBox ManagerList;
-        public bool IsAbort=false;
+        public bool IsAbort=true;
         private System.Windows.Forms.Button SureBtn;
         private System.Windows.Forms.Button CloseBtn;
         private System.Windows.Forms.Label label3;

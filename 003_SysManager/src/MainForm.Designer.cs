@@ -51,11 +51,11 @@ namespace SysManager
 			this.pictureBox1.Image = ((Image)(resources.GetObject("pictureBox1.Image")));
 			this.mdiClient1 = new MdiClient();
 			this.mdiClient1.Dock = DockStyle.Fill;
-			this.ClientSize = new Size(800, 560);
 			this.Controls.AddRange(new Control[] { this.mdiClient1, this.pictureBox1, this.statusBar1 });
 			this.IsMdiContainer = true;
 			this.Menu = this.mainMenu1;
 			this.StartPosition = FormStartPosition.CenterScreen;
+			this.ClientSize = new Size(800, 560);
 			this.Text = "系统管理";
 			this.WindowState = FormWindowState.Maximized;
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.MainForm_Closing);

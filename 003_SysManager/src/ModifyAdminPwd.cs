@@ -54,13 +54,13 @@ namespace SysManager
 			this.CloseBtn.Click += new EventHandler(this.CloseBtn_Click);
 			this.AcceptButton = this.SureBtn;
 			this.CancelButton = this.CloseBtn;
-			this.ClientSize = new Size(304, 128);
 			this.Controls.AddRange(new Control[] { this.label1, this.NewKeytxt, this.label2, this.Confirmtxt, this.SureBtn, this.CloseBtn });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
+			this.ClientSize = new Size(304, 128);
 			this.Text = "修改管理员密码";
 			this.Closed += new EventHandler(this.ModifyAdminPwd_Closed);
 		}

@@ -35,13 +35,13 @@ namespace SysManager
 			this.CloseBtn.Text = "关闭";
 			this.CloseBtn.Click += new EventHandler(this.CloseBtn_Click);
 			this.CancelButton = this.CloseBtn;
-			this.ClientSize = new Size(392, 180);
 			this.Controls.AddRange(new Control[] { this.ResultList, this.PingBtn, this.CloseBtn });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
+			this.ClientSize = new Size(392, 180);
 			this.Shown += new EventHandler(this.PingBtn_Click);
 		}
 

@@ -65,13 +65,13 @@ namespace SysManager
 			this.CloseBtn.Text = "关闭";
 			this.CloseBtn.Click += new EventHandler(this.CloseBtn_Click);
 			this.CancelButton = this.CloseBtn;
-			this.ClientSize = new Size(512, 292);
 			this.Controls.AddRange(new Control[] { this.label1, this.MemberList, this.label2, this.DeptList, this.label3, this.UserList, this.AddBtn, this.DelBtn, this.CloseBtn });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
+			this.ClientSize = new Size(512, 292);
 			this.Load += new EventHandler(this.PurviewAttrFrm_Load);
 		}
 

@@ -48,13 +48,13 @@ namespace SysManager
 			this.button1.Click += new System.EventHandler(this.button1_Click);
 			this.button2.SetBounds(309, 264, 75, 23);
 			this.button2.Click += new System.EventHandler(this.button2_Click);
-			this.ClientSize = new Size(392, 296);
 			this.Controls.AddRange(new Control[] { this.pictureBox1, this.label1, this.groupBox1, this.groupBox2, this.linkLabel1, this.button1, this.button2 });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterScreen;
+			this.ClientSize = new Size(392, 296);
 			this.Text = "产品注册";
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.RegistForm_Closing);
 			this.Load += new System.EventHandler(this.RegistForm_Load);

@@ -85,13 +85,13 @@ namespace SysManager
 			this.CloseBtn.Text = "关闭";
 			this.CloseBtn.Click += new EventHandler(this.CloseBtn_Click);
 			this.CancelButton = this.CloseBtn;
-			this.ClientSize = new Size(512, 332);
 			this.Controls.AddRange(new Control[] { this.DocList, this.label1, this.DocNumtxt, this.label2, this.DocNametxt, this.label3, this.Postxt, this.label4, this.Numstxt, this.AddBtn, this.ModifyBtn, this.DelBtn, this.CloseBtn });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
+			this.ClientSize = new Size(512, 332);
 			this.Text = "资料管理";
 			this.Load += new EventHandler(this.SpeechDocInfoFrm_Load);
 		}

@@ -631,6 +631,8 @@ namespace SysManager
 			int PurviewId=CurNodeClass.Id;
 			AddSpeechSeatFrm newFrm=new AddSpeechSeatFrm();
 			newFrm.ShowDialog();
+			if(newFrm.IsAbort)
+				return;
 			int Nums=newFrm.Nums;
 			int BeginNum=newFrm.BeginNum;
 			string MarkStr=newFrm.MarkStr;

@@ -50,13 +50,13 @@ namespace SysManager
 			this.CloseBtn.Text = "关闭";
 			this.CloseBtn.Click += new System.EventHandler(this.CloseBtn_Click);
 			this.CancelButton = this.CloseBtn;
-			this.ClientSize = new Size(392, 248);
 			this.Controls.AddRange(new Control[] { this.tabControl1, this.SureBtn, this.CloseBtn });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterScreen;
+			this.ClientSize = new Size(392, 248);
 			this.Text = "系统设置";
 			this.Load += new System.EventHandler(this.SystemInfo_Load);
 		}

@@ -639,6 +639,8 @@ namespace SysManager
 
 			AddSpeechSeatFrm AddSpeechSeatfr=new AddSpeechSeatFrm();
 			AddSpeechSeatfr.ShowDialog();
+			if(AddSpeechSeatfr.IsAbort)
+				return;
 			int Nums=AddSpeechSeatfr.Nums;
 			int BeginNum=AddSpeechSeatfr.BeginNum;
 			string MarkStr=AddSpeechSeatfr.MarkStr;
