@@ -12,16 +12,17 @@ namespace DataQuery {
 
         public CardCondition2Frm() {
             this.Controls["label1"].Text = "专业年级";
-            this.AddBox("职务", this.JobNametxt, 90);
-            this.AddBox("交费原因", this.PayReasontxt, 0x10c);
+            this.AddBox("职务", this.JobNametxt, "JobNametxt", 90);
+            this.AddBox("交费原因", this.PayReasontxt, "PayReasontxt", 0x10c);
             this.ClientSize = new Size(490, 0x92);
         }
 
-        private void AddBox(string title, TextBox box, int x) {
+        private void AddBox(string title, TextBox box, string name, int x) {
             Label label = new Label();
             label.AutoSize = true;
             label.Location = new Point(x - 0x38, 0x78);
             label.Text = title;
+            box.Name = name;
             box.Location = new Point(x, 0x71);
             box.Size = new Size(0x72, 0x15);
             this.Controls.Add(label);

@@ -692,7 +692,7 @@ namespace ValleZo
 					GiveOtherRate.ToString().Trim()+","+
 					curBeginTime.Trim()+","+
 					"0,0,0,0,"+
-					myClass.Balance.ToString().Trim();
+					myClass.Balance.ToString().Trim()+","+StuPwd.Trim();
 
 				StreamWriter curWriter=null;
 
@@ -1177,7 +1177,7 @@ namespace ValleZo
 			
 			//四舍五入
 			Single curVal=(Single)(normalCharge+netCharge+otherCharge+0.005);
-			string curStr=curVal.ToString().Trim();
+			string curStr=curVal.ToString("F6").Trim();
 			curStr=curStr.Substring(0,curStr.IndexOf(".")+3);					
 			curVal=float.Parse(curStr);					
 
@@ -1202,6 +1202,8 @@ namespace ValleZo
 						curTime=myClass.OtherTime;
 						break;
 				}	
+				if(curTime==0)
+					return 0;
 
 				//先计算该计算机花售开支
 				int HourMinutes=60/(int)this.Times[0];
@@ -1210,7 +1212,7 @@ namespace ValleZo
 				float JxTimeFeeRate=0;
 
 				float curMinutes=curTime%60;
-				for(int i=1;i<HourMinutes;i++)
+				for(int i=1;i<=HourMinutes;i++)
 				{
 					if(0<curMinutes&&curMinutes<=this.Times[1])
 					{
@@ -1227,9 +1229,9 @@ namespace ValleZo
 
 				//计算总开支
 				curVal=(Single)(BaseFee+JxTimeFeeRate+0.005);
-				string totalStr=curVal.ToString().Trim();
+				string totalStr=curVal.ToString("F6").Trim();
 				totalStr=totalStr.Substring(0,totalStr.IndexOf(".")+3);					
-				curVal=float.Parse(curStr);					
+				curVal=float.Parse(totalStr);					
 			}
 
 			return curVal;

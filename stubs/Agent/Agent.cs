@@ -2,7 +2,7 @@
 // Usage: mono Agent.exe <pc-ip> [console-ip]   e.g. mono Agent.exe 127.0.0.11
 // Binds UDP <pc-ip>:5002 and <pc-ip>:6666. Each line read from stdin is sent as it is to <console-ip>:5001 from
 // port 5002 (LoginSys*<card>*<pwd>, LogoutSys, ShutDownAndLogoutSys, SJ, SW, ...). Each message received on 5002
-// is printed as "recv <text>". A datagram on 6666 is a screen request: the agent draws an image of its
+// is printed (UTF-8) as "recv <text>". A datagram on 6666 is a screen request: the agent draws an image of its
 // "screen" and sends it back to the sender as PNG in datagrams of at most 2048 bytes, then an empty datagram.
 using System;
 using System.Drawing;
@@ -19,6 +19,7 @@ class Agent
 		IPAddress ip = IPAddress.Parse(args[0]);
 		IPEndPoint console = new IPEndPoint(IPAddress.Parse(args.Length > 1 ? args[1] : "127.0.0.1"), 5001);
 		Socket msg = Bind(ip, 5002), screen = Bind(ip, 6666);
+		Console.SetOut(new StreamWriter(Console.OpenStandardOutput(), new UTF8Encoding(false)) { AutoFlush = true });
 		new Thread(delegate () {
 			byte[] buf = new byte[65536];
 			while (true)
