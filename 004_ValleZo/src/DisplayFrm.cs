@@ -513,14 +513,16 @@ namespace ValleZo
 			if(RecvType2=="LogoutSys"&&this.NoManagerService==true)
 			{
 				myUdp.SendUdpMessage("SJDJ,此机锁定,"+LockPwd,myClass.IpAddress,5002);
-				LeaveComputerNow(myClass.StuNum.Trim());
+				if(myClass.StuNum.Trim().Length>0)
+					LeaveComputerNow(myClass.StuNum.Trim());
 				return;
 			}
 
 			if(this.Msgtxt.Text.Trim()=="ShutDownAndLogoutSys"&&this.NoManagerService==true)
 			{
 				myUdp.SendUdpMessage("ShutDown*Win",myClass.IpAddress.Trim(),5002);
-				LeaveComputerNow(myClass.StuNum.Trim());
+				if(myClass.StuNum.Trim().Length>0)
+					LeaveComputerNow(myClass.StuNum.Trim());
 				return;
 			}
 		}
