@@ -568,7 +568,7 @@ namespace DataQuery
 					Fatherlv.SubItems.Add(Row["OtherRate"].ToString().Trim());
 					Fatherlv.SubItems.Add(Row["Cost"].ToString().Trim());
 					Fatherlv.SubItems.Add(Row["Name"].ToString().Trim());
-					this.RightList.Items.Add(Fatherlv);
+					this.RightList.Invoke(new MethodInvoker(delegate { this.RightList.Items.Add(Fatherlv); }));
 				}
 			}
 			this.myThread.Abort();

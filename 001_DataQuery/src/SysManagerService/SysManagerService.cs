@@ -32,8 +32,8 @@ namespace DataQuery.SysManagerService {
         }
 
         [SoapDocumentMethodAttribute("http://tempuri.org/SelectJanitorInfo", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
-        public DataSet SelectJanitorInfo(int areaId, string StuNum, string stuName, string deptName, string jobName, DateTime begin, DateTime end, string opName, byte[] PWD) {
-            return ((DataSet)(this.Invoke("SelectJanitorInfo", new object[] {areaId, StuNum, stuName, deptName, jobName, begin, end, opName, PWD})[0]));
+        public DataSet SelectJanitorInfo(int areaId, string stuNum, string stuName, string deptName, string jobName, DateTime begin, DateTime end, string opName, byte[] PWD) {
+            return ((DataSet)(this.Invoke("SelectJanitorInfo", new object[] {areaId, stuNum, stuName, deptName, jobName, begin, end, opName, PWD})[0]));
         }
 
         [SoapDocumentMethodAttribute("http://tempuri.org/DeleteJanitorInfo", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
