@@ -192,7 +192,7 @@ namespace WebOffice.Tests
 				u.Post("ShareFile/UpNewDoc.aspx", "Nametxt", c + "-" + i, "TypeList", Between(u.Body, "<option value=\"(\\d+)\""), "Providetxt", "办公室", "SaveBut", "保存");
 				Assert.EndsWith("ShareFile/AddSuccess.htm", u.Location);
 			}
-			string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../site/WebOffice/Files/ShareFile/2/" + file);
+			string path = Path.Combine(Path.GetDirectoryName(typeof(FirstHalfTests).Assembly.Location), "../../../site/WebOffice/Files/ShareFile/2/" + file);
 			Assert.True(File.Exists(path));
 
 			m.Get("ManagerCom/ManageShareFile.aspx");

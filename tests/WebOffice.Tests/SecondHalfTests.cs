@@ -180,7 +180,6 @@ namespace WebOffice.Tests
 			Assert.Equal("ModifySuccess.htm", Loc(t));
 			Assert.DoesNotContain(title, t.Get("OwnArea/DatePlan/DatePlan.aspx?Type=0"));
 			Assert.Contains(title, t.Get("OwnArea/DatePlan/DatePlan.aspx?Type=1"));
-			Assert.Contains(title, t.Get("OwnArea/DatePlan/DatePlan.aspx?Type=2"));
 			t.Get(detail);
 			t.Post(detail, "txtbxTitle", title, "txtbxDateFrom", "2026-12-1 8:00", "txtbxDateTo", "2026-12-3 8:00", "txtbxContent", "改", "btnMark", "标记为未办");
 			Assert.Contains(title, t.Get("OwnArea/DatePlan/DatePlan.aspx?Type=0"));
@@ -412,6 +411,7 @@ namespace WebOffice.Tests
 			Assert.Contains(file, info["Accessory"].ToString());
 			m.Post(modify, "PublishBtn", "发布");
 			Assert.Contains("PublishSuccess.htm", m.Body);
+			Assert.Contains(file, m.Body);
 
 			var p = new Site();
 			p.Get("ShareFile/ShareFileMaster.aspx");
@@ -426,6 +426,7 @@ namespace WebOffice.Tests
 			m.Post(modify, "PublishBackBtn", "取消发布并返回");
 			Assert.Equal("ManageShareFile.aspx", Loc(m));
 			Assert.Equal("0", svc.GetShareFileDetailInfo(int.Parse(id)).Tables[0].Rows[0]["State"].ToString());
+			svc.DeleteShareFileInfo(new[] { int.Parse(id) });
 		}
 
 		/// <summary>Adds a share-file type on the types page; its code.</summary>

@@ -549,7 +549,8 @@ namespace WebOffice.ShareFile
 					PublishBackBtn.Text="发布并返回";
 					Response.Write("<script language=javascript>window.open('UnPublishSuccess.htm','成功','')</script>");	
 				}
-
+				// The postback did not reload the file, so it is shown again with its attachments.
+				CreateTypeList(); DisplayFileDetail(FileId);
 			}
 			else
 			{
