@@ -193,12 +193,13 @@ BEGIN
 END //
 DELIMITER ;
 
--- Forum: threads of a forum, BBSLEVEL 0 = thread, 1 = reply
--- (@userid 0 = every author).
+-- Forum: threads of a forum (@userid 0 = every author, else that author's threads), each followed by its replies;
+-- BBSLEVEL 0 = thread, 1 = reply.
 CREATE PROCEDURE sp_select_BBS(pType INT, pUser INT)
-	SELECT bbsid AS BBSID, typeid AS TYPEID, revertid AS REVERTID, subject AS SUBJECT, publishtime AS PUBLISHTIME,
-		authorid AS AUTHORID, IF(revertid = 0, 0, 1) AS BBSLEVEL, points AS POINTS, icon AS ICON
-	FROM bbs WHERE typeid = pType AND revertid = 0 AND (pUser = 0 OR authorid = pUser) ORDER BY bbsid DESC;
+	SELECT b.bbsid AS BBSID, b.typeid AS TYPEID, b.revertid AS REVERTID, b.subject AS SUBJECT, b.publishtime AS PUBLISHTIME,
+		b.authorid AS AUTHORID, IF(b.revertid = 0, 0, 1) AS BBSLEVEL, b.points AS POINTS, b.icon AS ICON
+	FROM bbs b JOIN bbs t ON t.bbsid = IF(b.revertid = 0, b.bbsid, b.revertid)
+	WHERE t.typeid = pType AND t.revertid = 0 AND (pUser = 0 OR t.authorid = pUser) ORDER BY t.bbsid DESC, BBSLEVEL, b.bbsid;
 
 CREATE PROCEDURE sp_select_BBSChild(pCount INT, pType INT)
 	SELECT a.bbsid, a.typeid, a.revertid, a.subject, a.publishtime, a.authorid, a.icon, a.surveyid, a.points, a.reply, b.nick

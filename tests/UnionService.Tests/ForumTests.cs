@@ -50,6 +50,8 @@ public class ForumTests
 		Assert.True(ci.InsertBBS(Post(2, (int)thread["BBSID"], "回复", 4)));
 		Assert.Equal(threads + 1, ci.CountBBS(2));
 		Assert.Equal(posts + 2, ci.CountType(2));
+		DataTable list = ci.GetBBSInfo(3, 2).Tables[0];	// the thread, then its reply
+		Assert.Equal(new object[] { subject, 0, "回复", 1 }, new[] { list.Rows[0]["SUBJECT"], list.Rows[0]["BBSLEVEL"], list.Rows[1]["SUBJECT"], list.Rows[1]["BBSLEVEL"] });
 
 		DataTable all = ci.GetBBSAll(5, 2).Tables[0];
 		Assert.Equal(subject, all.Rows[0]["subject"]);

@@ -104,6 +104,15 @@ namespace WebOffice.Tests
 		}
 
 		[Fact]
+		public void TeacherMenuOpensTheOwnRecordAndPasswordPages()
+		{
+			Site t = Teacher("zhangwei");
+			string menu = t.Get("OwnArea/TeacherMainFrm.aspx");
+			Assert.Contains("value=\"张伟\"", t.Get("OwnArea/" + Between(menu, "href=\"([^\"]*)\">个人资料<")));
+			Assert.Contains("OldKeytxt", t.Get("OwnArea/" + Between(menu, "href=\"([^\"]*)\">修改密码<")));
+		}
+
+		[Fact]
 		public void TeacherUploadsAPhotoThatBothRecordPagesShow()
 		{
 			Site t = Teacher("lina");

@@ -240,6 +240,7 @@ namespace WebOffice.Tests
 			Assert.DoesNotContain(subject, b.Get("OwnArea/Mail/ReceiveBox.aspx"));
 			Assert.Contains(subject, b.Get("OwnArea/Mail/DeleteBox.aspx"));
 			b.Post("OwnArea/Mail/DeleteBox.aspx", Click("IB_Resume", "cb0", "on", "hiid0", id, "hibox0", "1"));
+			Assert.Equal(Site.Root + "OwnArea/Mail/DeleteBox.aspx", b.Location);	// back to the trash, on the host the browser came by
 			Assert.Contains(subject, b.Get("OwnArea/Mail/ReceiveBox.aspx"));
 
 			// The sender deletes the sent copy for good: its attachment file goes too.

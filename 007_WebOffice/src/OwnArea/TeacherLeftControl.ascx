@@ -8,5 +8,7 @@
 <tr><td><asp:HyperLink id="HyperLink6" runat="server" NavigateUrl="~/OwnArea/DatePlan/DatePlanDetail.aspx" Text="新增日程" /></td></tr>
 <tr><td><asp:HyperLink id="HyperLink7" runat="server" NavigateUrl="~/OwnArea/Mail/MailMain.aspx" Text="办公邮局" /></td></tr>
 <tr><td><asp:HyperLink id="HyperLink8" runat="server" NavigateUrl="~/ShareFile/LoadShareForm.aspx" Text="上传公共文档" /></td></tr>
+<tr><td><asp:HyperLink id="HyperLink10" runat="server" NavigateUrl="~/CommInfo/CommInfoDetail.aspx" Text="个人资料" /></td></tr>
+<tr><td><asp:HyperLink id="HyperLink11" runat="server" NavigateUrl="~/CommInfo/ModifyKey.aspx" Text="修改密码" /></td></tr>
 <tr><td><asp:HyperLink id="HyperLink9" runat="server" NavigateUrl="~/Default.aspx" Text="返回首页" /></td></tr>
 </table>

@@ -14,6 +14,8 @@ namespace WebOffice.OwnArea {
 		protected System.Web.UI.WebControls.HyperLink HyperLink8;
 		protected System.Web.UI.WebControls.HyperLink HyperLink9;
 		protected System.Web.UI.WebControls.HyperLink HyperLink1;
+		protected System.Web.UI.WebControls.HyperLink HyperLink10;
+		protected System.Web.UI.WebControls.HyperLink HyperLink11;
 
 		public TeacherLeftControl() {
 			this.Init += new System.EventHandler(Page_Init);
