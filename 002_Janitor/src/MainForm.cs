@@ -609,8 +609,8 @@ namespace Janitor
 				while(fp.Peek()!=-1)
 				{
 					string LineStr=fp.ReadLine().Trim();
-					// Fields are joined without escaping, so a comma inside any field shifts every
-					// later field.
+					// The save writes a comma or line break inside a field (a memo) as a full-width
+					// comma or a space, so every line it wrote splits into nine parts.
 					string []subStr=LineStr.Split(',');
 					int tmppurviewid=int.Parse(subStr[7].Trim());
 					if(tmppurviewid==this.PurviewId)
@@ -659,7 +659,7 @@ namespace Janitor
 					string linestr="";
 					for(int j=0;j<this.StuList.Items[i].SubItems.Count;j++)
 					{
-						linestr=linestr+this.StuList.Items[i].SubItems[j].Text+",";
+						linestr=linestr+this.StuList.Items[i].SubItems[j].Text.Replace(',','，').Replace('\r',' ').Replace('\n',' ')+",";
 					}
 					// Each line ends with a comma, so Split yields nine parts and index 7 is the
 					// id.

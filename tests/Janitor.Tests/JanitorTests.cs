@@ -181,6 +181,21 @@ public class JanitorTests : IDisposable
 	}
 
 	[Fact]
+	public void MemoWithCommaAndNewLine_SavedList_RestoresEveryone()
+	{
+		var f = Desk();
+		Swipe(f, "S2004001"); Swipe(f, "S2004002");
+		List(f).Items[0].Selected = true;
+		Dialogs(() => Click(f, "MemoItem_Click"), (d, s) => { ((MemoInfoFrm)d).MemoInfotxt.Text = "带包,雨伞\n借书"; Click(d, "SureBtn_Click"); });
+		Click(f, "timer1_Tick");
+		var g = Desk();
+		Assert.Empty(Boxes(DialogResult.OK, () => Call(g, "ReadDataFromFile")));
+		Assert.Equal(new[] { "S2004001", "S2004002" }, List(g).Items.Cast<ListViewItem>().Select(i => i.Text));
+		Assert.Equal("带包，雨伞 借书", List(g).Items[0].SubItems[6].Text);
+		f.Dispose(); g.Dispose();
+	}
+
+	[Fact]
 	public void Exit_AsksToConfirm_ThenOffersToSave()
 	{
 		var f = Desk();
