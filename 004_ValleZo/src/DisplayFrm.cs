@@ -316,7 +316,7 @@ namespace ValleZo
 			myUdp.OpenUdpSocket();
 			myUdp.StartRecvThread();
 
-			myUdp.OnUdpMsgReceived+=new LgUdpClass.ReceiveHandler(OnMsgReceived);
+			myUdp.OnUdpMsgReceived+=new LgUdpClass.ReceiveHandler(delegate(byte[] d,int n,DateTime t,string ip) { this.Invoke(new MethodInvoker(delegate { OnMsgReceived(d,n,t,ip); })); });
 		}
 
 		private string CheckLoginUserPwd(string UserName,string UserPwd)

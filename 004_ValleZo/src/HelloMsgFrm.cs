@@ -138,7 +138,7 @@ namespace ValleZo
 				// If the file did not exist, the leading line break leaves a blank first line,
 				// which reloads as an empty entry.
 				this.LoadList.AppendText("\r\n"+this.MsgList.Text.Trim());
-				this.LoadList.SaveFile(sf,RichTextBoxStreamType.PlainText);
+				File.WriteAllText(sf,this.LoadList.Text,System.Text.Encoding.Default);
 			}
 			ChooseMsg = this.MsgList.Text.Trim();
 			this.Close(); 

@@ -255,6 +255,40 @@ public class ValleZoTests : IClassFixture<Room>
 	}
 
 	[Fact]
+	public void CallPhrase_ANewOneIsOfferedAgainAsTyped()
+	{
+		File.WriteAllText(Path.Combine(Application.StartupPath, "HelloMsg.txt"), "请下机", Encoding.Default);
+		using (var f = Desk())
+		{
+			Dialogs(() => Click(f, "HelloItem_Click"), d => { Get<ComboBox>(d, "MsgList").Text = "请下机004"; Click(d, "SureBtn_Click"); return true; });
+			string[] offered = null;
+			Dialogs(() => Click(f, "HelloItem_Click"), d => { offered = Get<ComboBox>(d, "MsgList").Items.Cast<string>().ToArray(); d.Close(); return true; });
+			Assert.Equal(new[] { "请下机", "请下机004" }, offered);
+		}
+	}
+
+	[Fact]
+	public void AgentLogouts_AreHandledOnTheWindowsThread_EachBillsAndLocks()
+	{
+		using (var f = Desk())
+		{
+			var offThread = new List<string>();
+			Get<TextBox>(f, "Msgtxt").TextChanged += (s, e) => { if (f.InvokeRequired) offThread.Add(((TextBox)s).Text); };
+			for (int i = 0; i < 20; i++)
+			{
+				var pc = room.Pcs[i % 3];
+				pc.Send("LoginSys*S2004001*1111");
+				Assert.NotNull(pc.Wait("recv YouPass"));
+				pc.Send(i % 2 == 0 ? "LogoutSys" : "ShutDownAndLogoutSys");
+				Assert.NotNull(pc.Wait(i % 2 == 0 ? "recv SJDJ,此机锁定,lock" : "recv ShutDown*Win"));
+				Until(() => Row(f, i % 3)[2] == "" && f.Resulttxt.Text.Contains("下机结帐"));
+				f.Resulttxt.Text = "";
+			}
+			Assert.Empty(offThread);
+		}
+	}
+
+	[Fact]
 	public void AgentLogin_ChecksPasswordAndDeposit_ThenFollowsStateAndLogout()
 	{
 		using (var f = Desk())
