@@ -540,8 +540,17 @@ namespace DataQuery
 			int	MarkType = -1;
 
 
-			// Runs on myThread, started from LeftTree_AfterSelect.
-			DataSet DS = ss.SelectComputerRoomRecord( CptId , StuType , BeginTime , EndTime , MarkType , this.PWD );
+			// Runs on myThread, started from LeftTree_AfterSelect. The call is made in a finally block, which
+			// an Abort does not break into: aborted inside the call, Mono's web client throws a WebException
+			// and keeps its connection, and the next lab's call waits for it.
+			DataSet DS = null;
+			try
+			{
+			}
+			finally
+			{
+				DS = ss.SelectComputerRoomRecord( CptId , StuType , BeginTime , EndTime , MarkType , this.PWD );
+			}
 			foreach(DataRow Row in DS.Tables["sp_select_ComputerRoomRecord"].Rows)
 			{
 				if( !Row.IsNull(0))

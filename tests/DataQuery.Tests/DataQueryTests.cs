@@ -81,10 +81,10 @@ public class DataQueryTests
 			+ method + " xmlns=\"http://tempuri.org/\">" + body + "<PWD/></" + method + "></soap:Body></soap:Envelope>");
 		return Regex.Match(r, "Result>(?:<int>)?(\\d*)").Groups[1].Value;
 	}
-	/// <summary>A computer-room record in 第一机房 as 004 ValleZo stores it (cash, so no balance changes); returns its RecordId.</summary>
-	static int RoomRecord(string stuNum, DateTime begin, double cost)
+	/// <summary>A computer-room record in 第一机房 (or another lab) as 004 ValleZo stores it (cash, so no balance changes); returns its RecordId.</summary>
+	static int RoomRecord(string stuNum, DateTime begin, double cost, int room = 18)
 	{
-		return int.Parse(Soap("SysManagerService", "insertCptRoomRecord", "<comeType>1</comeType><roomId>18</roomId><computerId>1</computerId><stuNum>" + stuNum
+		return int.Parse(Soap("SysManagerService", "insertCptRoomRecord", "<comeType>1</comeType><roomId>" + room + "</roomId><computerId>1</computerId><stuNum>" + stuNum
 			+ "</stuNum><begin>" + begin.ToString("s") + "</begin><end>" + begin.AddHours(1).ToString("s") + "</end><normalTime>60</normalTime><netTime>30</netTime><cost>"
 			+ cost + "</cost><managerId>3</managerId>"));
 	}
@@ -101,12 +101,13 @@ public class DataQueryTests
 	static ListViewItem Row(Form f, Func<ListViewItem, bool> match) { return List(f).Items.Cast<ListViewItem>().FirstOrDefault(match); }
 	static List<string> Column(Form f, int col) { return List(f).Items.Cast<ListViewItem>().Select(i => i.SubItems[col].Text).ToList(); }
 	/// <summary>The first n cells of a row as pdftotext reads the printed line (one space between words).</summary>
-	static string Line(ListViewItem i, int n) { return Regex.Replace(string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(n).Select(s => s.Text)), " +", " "); }
-	/// <summary>Mono prints 1/100 inch as 1 point, so a page shows only about its first 50 lines (and 5 inches of each): the first rows are checked.</summary>
-	static void Printed(Form f, string handler, int cells)
+	static string Line(ListViewItem i, int n) { return Regex.Replace(string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(n).Select(s => s.Text)), " +", " ").Trim(); }
+	/// <summary>Prints the list; every row, the last one too, shows its first cells (all of them: the whole line); returns the text.</summary>
+	static string Printed(Form f, string handler, int cells)
 	{
 		string text = Print(f, handler);
-		Assert.All(List(f).Items.Cast<ListViewItem>().Take(40), i => Assert.Contains(Line(i, cells), text));
+		Assert.All(List(f).Items.Cast<ListViewItem>(), i => Assert.Contains(Line(i, cells), text));
+		return text;
 	}
 	static ListViewItem Record(Form f, int id) { return Row(f, i => ((NodeClass)i.Tag).Id == id); }
 	static void Select(Form f, params ListViewItem[] rows) { foreach (ListViewItem i in List(f).Items) i.Selected = rows.Contains(i); }
@@ -133,7 +134,7 @@ public class DataQueryTests
 		return msg + "\n" + File.ReadAllText(Directory.GetFiles(dir).Single(), Encoding.GetEncoding("GB2312"));
 	}
 
-	/// <summary>Prints through the form's 打印 on the default printer; when the queue is empty, returns the text of the new PDFs.</summary>
+	/// <summary>Prints through the form's 打印 on the default printer; when the queue is empty, returns the text of the new PDFs, line by line (one space between words).</summary>
 	static string Print(Form f, string handler)
 	{
 		string dir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
@@ -141,7 +142,7 @@ public class DataQueryTests
 		string[] old = pdfs();
 		Dialogs(() => Click(f, handler), Press("OK"));
 		for (int i = 0; i < 150 && Run("lpstat", "-o") != ""; i++) Thread.Sleep(200);
-		return string.Concat(pdfs().Except(old).Select(p => Run("pdftotext", "\"" + p + "\" -")));
+		return Regex.Replace(string.Concat(pdfs().Except(old).Select(p => Run("pdftotext", "-layout \"" + p + "\" -"))), " +", " ");
 	}
 	static string Run(string exe, string args)
 	{
@@ -230,12 +231,28 @@ public class DataQueryTests
 		Assert.Contains("<第一机房>\r\n    <计算机>PC01</计算机>\r\n    <学生编号>S2004002</学生编号>\r\n    <学生姓名>陈静</学生姓名>", saved.Replace("\r\n", "\n").Replace("\n", "\r\n"));
 	}
 
+	/// <summary>More records than a page holds (about 70 lines), each a line of its own whose cost brings the manager near the right edge:
+	/// every one prints whole, on more pages than one.</summary>
 	[Fact]
-	public void NetRoom_PrintPrintsEveryRecord()
+	public void NetRoom_PrintPrintsEveryRecordOnAsManyPagesAsItTakes()
 	{
-		RoomRecord("S2004001", DateTime.Now, 4);
+		for (int n = 0; n < 80; n++) RoomRecord("S2004001", new DateTime(2026, 12, 12, 10, 0, 0).AddMinutes(n), 1000.5 + n);
 		var f = Rooms();
-		Printed(f, "PrintItem_Click", 4);
+		Assert.True(Printed(f, "PrintItem_Click", 12).Count(c => c == '\f') > 1);
+	}
+
+	/// <summary>Choosing a lab while another is still loading aborts that load; the program goes on with the last lab's list.</summary>
+	[Fact]
+	public void NetRoom_SwitchingLabsQuicklyShowsTheLastLab()
+	{
+		TreeNode two = Get<TreeView>(Rooms(), "LeftTree").Nodes[0].Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == "第二机房");
+		int lab = two != null ? ((NodeClass)two.Tag).Id : int.Parse(Soap("SysManagerService", "InsertPurviewMasterInfo", "<parentId>7</parentId><name>第二机房</name>"));
+		int first = RoomRecord("S2004001", DateTime.Now, 6), second = RoomRecord("S2004002", DateTime.Now, 6, lab);
+		var f = Rooms();
+		for (int i = 0; i < 5; i++) { Pick(f, "第一机房"); Pick(f, "第二机房"); }
+		Wait(() => !Get<Thread>(f, "myThread").IsAlive);
+		Assert.NotNull(Record(f, second));
+		Assert.Null(Record(f, first));
 	}
 
 	[Fact]
@@ -314,7 +331,7 @@ public class DataQueryTests
 		string saved = SaveAs(f, "SaveAsItem_Click");
 		Assert.StartsWith("1条记录数据已经保存到文件:", saved);
 		Assert.Contains("<备注>" + memo + "</备注>", saved);
-		Printed(f, "PrintItem_Click", 6);
+		Printed(f, "PrintItem_Click", 9);
 		Select(f, row);
 		Assert.Equal("成功删除1条记录数据.", Dialogs(() => Click(f, "DelItem_Click")).Last());
 		Assert.Null(Row(f, i => i.SubItems[8].Text == memo));
