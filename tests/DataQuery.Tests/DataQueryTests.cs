@@ -91,7 +91,8 @@ public class DataQueryTests
 	/// <summary>A door record at 图书馆大门 as 002 Janitor stores it, entered now, with a memo of its own.</summary>
 	static string DoorRecord(string stuNum)
 	{
-		string memo = "m" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		// no "ff" in it: the printed page draws that as a ligature, which pdftotext does not read back
+		string memo = "m" + Guid.NewGuid().ToString("N").Substring(0, 8).Replace('f', 'g');
 		Soap("SysManagerService", "InsertJanitorInfo", "<infos><JanitorInfo><StuNum>" + stuNum + "</StuNum><InTime>" + DateTime.Now.ToString("s")
 			+ "</InTime><MemoInfo>" + memo + "</MemoInfo></JanitorInfo></infos><areaId>17</areaId><managerId>3</managerId>");
 		return memo;
