@@ -316,7 +316,11 @@ namespace ValleZo
 			myUdp.OpenUdpSocket();
 			myUdp.StartRecvThread();
 
-			myUdp.OnUdpMsgReceived+=new LgUdpClass.ReceiveHandler(delegate(byte[] d,int n,DateTime t,string ip) { this.Invoke(new MethodInvoker(delegate { OnMsgReceived(d,n,t,ip); })); });
+			// Messages arrive on the receive thread; the window's thread handles them.
+			myUdp.OnUdpMsgReceived+=new LgUdpClass.ReceiveHandler(delegate(byte[] ReceiveData,int PacketSize,DateTime RecvTime,string FromIpPort)
+			{
+				this.Invoke(new MethodInvoker(delegate { OnMsgReceived(ReceiveData,PacketSize,RecvTime,FromIpPort); }));
+			});
 		}
 
 		private string CheckLoginUserPwd(string UserName,string UserPwd)
