@@ -633,6 +633,13 @@ namespace DataQuery
                     }
 
                     int ValueType = ValueTypeCheck(RightList.Items[s].SubItems[ClickCol].Text.Trim());		//获取所按的列的值类型
+                    for (int k=s;k<=t && ValueType!=0;k++)
+                    {
+                        if (ValueTypeCheck(RightList.Items[k].SubItems[ClickCol].Text.Trim()) != ValueType)
+                        {
+                            ValueType = 0;
+                        }
+                    }
                     switch (ValueType)							//按值类型进行按值排序
                     {
                         case 0:		//字符串类型
