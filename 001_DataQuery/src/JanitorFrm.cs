@@ -690,7 +690,7 @@ namespace DataQuery
 		private void SaveAsItem_Click(object sender, System.EventArgs e)
 		{
 			int count = RightList.SelectedItems.Count;
-			if (count < 1)
+			if (count < 1 || LeftTree.SelectedNode == null)
 			{
 				return;
 			}
