@@ -309,9 +309,9 @@ namespace SysManager
 				try
 				{
 					Times=float.Parse(Timestxt.Text.Trim());
-					// Rejects a value below 60 that does not divide 60: 15 passes, 7 fails. For 0,
+					// Rejects a value that does not divide 60 or exceeds 60: 15 passes, 7 and 90 fail. For 0,
 					// 60%0 is NaN, which is not 0, so it is rejected too.
-					if (60%Times!=0 && Times<60)
+					if (60%Times!=0 || Times>60)
 					{
 						MessageBox.Show("分钟数要是小于60,且能被60整除的数,以提高准确率.","系统提示",
 							MessageBoxButtons.OK,MessageBoxIcon.Error);
