@@ -617,7 +617,7 @@ namespace SysManager
 					}
 				}
 			}
-			catch{}
+			catch{e.CancelEdit=true;}
 			// Always runs, even when an exception was swallowed, so the list goes back to
 			// read-only.
 			this.RightList.LabelEdit=false;
