@@ -82,6 +82,17 @@ namespace ValleZo
 			}
 
 		}
+		private int GetTextIndex(System.Windows.Forms.ComboBox box)
+		{
+			for(int i=0;i<box.Items.Count;i++)
+			{
+				if(box.Text.Trim()==box.Items[i].ToString().Trim())
+				{
+					return i;
+				}
+			}
+			return box.SelectedIndex;
+		}
 		private int GetCurCptIndex()
 		{
 			int id=0;
@@ -94,7 +105,7 @@ namespace ValleZo
 				if(str.Length!=0)
 				{
 					count++;
-					if(count==this.CurList.SelectedIndex )
+					if(count==GetTextIndex(this.CurList))
 					{
 						id=int.Parse(str.Trim());
 						break;
@@ -115,7 +126,7 @@ namespace ValleZo
 				if(str.Length!=0)
 				{
 					count++;
-					if(count==this.NewList.SelectedIndex )
+					if(count==GetTextIndex(this.NewList))
 					{
 						id=int.Parse(str.Trim());
 						break;
