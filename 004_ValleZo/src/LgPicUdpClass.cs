@@ -56,9 +56,21 @@ namespace ValleZo
                 EndPoint endPoint = new IPEndPoint(IPAddress.Any, LocalPort);
                 // A fresh buffer per packet, so a handler may keep the array after it returns.
                 byte[] array = new byte[2048];
-                // A datagram longer than 2048 bytes does not fit the buffer, and ReceiveFrom
-                // throws instead of returning a partial packet.
-                int bufferSize = mySocket.ReceiveFrom(array, 2048, SocketFlags.None, ref endPoint);
+                // A datagram longer than 2048 bytes does not fit the buffer; ReceiveFrom
+                // throws for it instead of returning a partial packet, and that datagram is skipped.
+                int bufferSize;
+                try
+                {
+                    bufferSize = mySocket.ReceiveFrom(array, 2048, SocketFlags.None, ref endPoint);
+                }
+                catch (SocketException ex)
+                {
+                    if (ex.SocketErrorCode != SocketError.MessageSize)
+                    {
+                        throw;
+                    }
+                    continue;
+                }
                 // Raised on the receive thread with no null check, so a handler must be attached
                 // before OpenUdpSocket starts receiving.
                 imageReceivedHandler(array, bufferSize, DateTime.Now, endPoint.ToString());
