@@ -47,7 +47,19 @@ namespace ValleZo
 				// Port 0 is a placeholder; ReceiveFrom replaces it with the sender's address.
 				EndPoint endPoint = new IPEndPoint(IPAddress.Any, 0);
 				byte[] array = new byte[65536];
-				int bufferSize = mySocket.ReceiveFrom(array, 65536, SocketFlags.None, ref endPoint);
+				int bufferSize;
+				try
+				{
+					bufferSize = mySocket.ReceiveFrom(array, 65536, SocketFlags.None, ref endPoint);
+				}
+				catch (SocketException ex)
+				{
+					if (ex.SocketErrorCode == SocketError.ConnectionReset)
+					{
+						continue;
+					}
+					throw;
+				}
 				// Handlers run on the receive thread and must marshal to the UI thread before
 				// touching Windows Forms controls.
 				msgReceivedHandler(array, bufferSize, DateTime.Now, endPoint.ToString());
