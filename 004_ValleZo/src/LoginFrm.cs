@@ -136,15 +136,24 @@ namespace ValleZo
 				MessageBox.Show("此管理员不存在,不能登录系统.","系统提示",MessageBoxButtons.OK,MessageBoxIcon.Stop);
 				return;
 			}
-			// Hidden during the service call; shown again only on a wrong password, closed on
-			// success.
+			// Hidden during the service call; shown again on a wrong password or a failed call,
+			// closed on success.
 			this.Hide();
 			//验证管理员口令是否正确
 			ValleZo.ShareService.ShareService MyService = new ValleZo.ShareService.ShareService();
 			MyService.Url = WebServiceUrl + "/ShareService.asmx";
 			// The bytes depend on the machine's default code page.
 			byte[] TempBytes = System.Text.Encoding.Default.GetBytes(CurManagerKey);
-			DataSet myds = MyService.CheckPwd(CurManagerId,TempBytes,PWD);
+			DataSet myds;
+			try
+			{
+				myds = MyService.CheckPwd(CurManagerId,TempBytes,PWD);
+			}
+			catch
+			{
+				this.Show();
+				throw;
+			}
 			// Any returned row means the password was accepted.
 			if(myds.Tables["sp_select_CheckValidate"].Rows.Count ==0)
 			{
