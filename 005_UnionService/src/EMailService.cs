@@ -400,6 +400,9 @@ namespace UnionService
 
 		protected override void Dispose( bool disposing )
 		{
+			if(disposing && EMailConn!=null)
+				EMailConn.Close();
+			base.Dispose(disposing);
 		}
 
 		private void AddParam(string name,object value)
@@ -779,8 +782,10 @@ namespace UnionService
 				this.sqlCmd.ExecuteNonQuery();
 			}
 			catch
-			{}			
-			return 1;			
+			{
+				return 0;
+			}
+			return 1;
 		}
 
 		[WebMethod]

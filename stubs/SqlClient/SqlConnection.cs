@@ -22,6 +22,11 @@ namespace System.Data.SqlClient
 			}
 		}
 
+		// Every command opens and closes its own connection, so none is held here to close.
+		public void Close()
+		{
+		}
+
 		internal MySqlConnection Connect()
 		{
 			MySqlConnection c = new MySqlConnection(connectionString);
