@@ -127,15 +127,22 @@ namespace VidioRoom {
                 return;
             }
             else {
-                // The form is hidden during the service call. It is shown again only on a wrong
-                // password and closed on success.
+                // The form is hidden during the service call. It is shown again on a wrong
+                // password or a failed call and closed on success.
                 this.Hide();
                 VidioRoom.ShareService.ShareService objWebService = new VidioRoom.ShareService.ShareService();
                 objWebService.Url = WebServiceUrl + "/ShareService.asmx";
                 // The password is encoded with the system's default ANSI code page. Changing the
                 // encoding changes the bytes the service compares for non-ASCII passwords.
                 byte[] mypwd = System.Text.Encoding.Default.GetBytes(this.Keytxt.Text.Trim());
-                DataSet MyDataSet = objWebService.CheckPwd(this.CurManagerId, mypwd, this.PWD);
+                DataSet MyDataSet;
+                try {
+                    MyDataSet = objWebService.CheckPwd(this.CurManagerId, mypwd, this.PWD);
+                }
+                catch {
+                    this.Show();
+                    throw;
+                }
                 // An empty result table is the only sign of a wrong password.
                 if (MyDataSet.Tables["sp_select_CheckValidate"].Rows.Count == 0) {
                     MessageBox.Show("密码错误,不能登录系统.", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
