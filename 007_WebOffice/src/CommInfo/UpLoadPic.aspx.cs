@@ -103,7 +103,7 @@ namespace WebOffice.CommInfo
 				{
 					Directory.CreateDirectory(PicPath);
 				}
-				string TempName=DateTime.Now.Second.ToString();
+				string TempName=Guid.NewGuid().ToString("N");
 				Request.Files[0].SaveAs(PicPath+"\\"+TempName);
 				FileStream MyFileStream=File.OpenRead(PicPath+"\\"+TempName);
 				Picture=new byte[MyFileStream.Length];
