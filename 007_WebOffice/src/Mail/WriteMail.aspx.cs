@@ -125,7 +125,7 @@ namespace WebOffice.Mail
 			{
 				Directory.CreateDirectory(Path + UserId.ToString().Trim());
 			}
-			strFile = Request.Files[0].FileName.Substring(strFile.LastIndexOf("\\")+1, strFile.Length - strFile.LastIndexOf("\\") -1);
+			strFile = strFile.Substring(Math.Max(strFile.LastIndexOf("\\"), strFile.LastIndexOf("/"))+1);
 			int i = 0;
 			while(File.Exists(Path + UserId.ToString() + "\\" + strFile))
 			{
@@ -188,6 +188,11 @@ namespace WebOffice.Mail
 			}
 			String strTo;
 			strTo = this.TB_ReceiverId.Text + this.TB_CopyToId.Text;
+			if( strTo == "" )
+			{
+				L_Info.Text = "必须填写收件人！";
+				return;
+			}
 			if( strTo.LastIndexOf(",") == ( strTo.Length - 1 ) )
 			{
 				strTo = strTo.Substring(0, strTo.Length - 1);
