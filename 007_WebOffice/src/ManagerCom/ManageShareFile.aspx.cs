@@ -639,14 +639,6 @@ namespace WebOffice.ManagerCom
 			// Search settings are kept in Session and the page redirects to itself, so the next
 			// GET rebuilds the table through SetCurSearchInfo and AddDataToTable.
 			Session["SearchPageNo"]="1";
-			try
-			{
-				Session["SearchPageNo"]=PageList.SelectedItem.Value.Trim();
-			}
-			catch
-			{
-				Session["SearchPageNo"]="1";
-			}
 			Session["SearchName"]=Nametxt.Text;
 			Session["SearchSource"]=Sourcetxt.Text;
 			Session["SearchBeginYear"]=BeginYeartxt.Text;
@@ -699,6 +691,11 @@ namespace WebOffice.ManagerCom
 
 		private void NextPageBtn_Click(object sender, System.EventArgs e)
 		{
+			if(PageList.SelectedItem==null)
+			{
+				Response.Redirect("ManageShareFile.aspx");
+				return;
+			}
 			int PageNo=int.Parse(PageList.SelectedItem.Value.Trim())+1;
 			// At or past the last page the selection is pinned to the final item; otherwise PageNo
 			// - 1 reselects the current page's index.
