@@ -89,6 +89,7 @@ namespace WebOffice.ManagerCom
 			}
 
 			WebOffice.EmployCommService.EmployCommService SrvEmployComm=new WebOffice.EmployCommService.EmployCommService();			
+			SrvEmployComm.Url=System.Configuration.ConfigurationSettings.AppSettings["EmployCommServiceUrl"].Trim();
 			int Access;
 			// Any value of zero or less from the service counts as no permission.
 			Access=SrvEmployComm.CheckManagerPower(9,UserId);
@@ -159,7 +160,12 @@ namespace WebOffice.ManagerCom
 
 			WebOffice.EmployCommService.EmployCommService SrvUpLoad=new WebOffice.EmployCommService.EmployCommService();
 			SrvUpLoad.Url=System.Configuration.ConfigurationSettings.AppSettings["EmployCommServiceUrl"].Trim();
-			// With an empty list, SelectedIndex is -1 and this line throws.
+			// With an empty list, SelectedIndex is -1 and nothing can be deleted.
+			if(TypeList.SelectedIndex<0)
+			{
+				ResultLabel.Text="出错啦:删除失败";
+				return;
+			}
 			int TypeId=int.Parse(TypeList.Items[TypeList.SelectedIndex].Value.Trim());
 			int Result=SrvUpLoad.DeleteShareFileType(TypeId);
 	
