@@ -374,6 +374,18 @@ namespace WebOffice.ManagerCom
 			
 			WebOffice.WorkStateService.WorkStateService Service = new WebOffice.WorkStateService.WorkStateService();
 			Service.Url = System.Configuration.ConfigurationSettings.AppSettings["WorkServiceUrl"].ToString();
+			DataSet Myds = Service.SelectWorkStateForList(GetWorkStateType());
+			for (int j=0;j<WorkIds.Length;j++)
+			{
+				bool Found = false;
+				foreach(DataRow row in Myds.Tables["sp_select_WorkStateForList"].Rows)
+				{
+					if (!row.IsNull(0) && row["WorkId"].ToString().Trim()==WorkIds[j].ToString())
+						Found = true;
+				}
+				if (!Found)
+					WorkIds[j] = 0;
+			}
 			Service.DeleteWorkState(WorkIds);
 			// Reloads the same type and page with a fresh GET, which rebuilds the list without the
 			// deleted rows.
@@ -391,6 +403,8 @@ namespace WebOffice.ManagerCom
 		/// </summary>
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
+			if (this.PageList.SelectedItem==null)
+				return;
 			int PageNum = int.Parse(this.PageList.SelectedItem.Value);
 			PageNum--;
 			if (PageNum<=1)
@@ -407,6 +421,8 @@ namespace WebOffice.ManagerCom
 		/// </summary>
 		private void Button2_Click(object sender, System.EventArgs e)
 		{
+			if (this.PageList.SelectedItem==null)
+				return;
 			int PageNum = int.Parse(this.PageList.SelectedItem.Value);
 			PageNum++;
 			if (PageNum>=this.PageList.Items.Count)
