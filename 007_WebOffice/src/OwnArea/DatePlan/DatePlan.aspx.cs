@@ -249,7 +249,7 @@ namespace WebOffice.OwnArea.DatePlan
 				for(int j=1;j<dt.Columns.Count;j++)
 				{
 					TableCell tc=new TableCell();
-					tc.Text=dr[j].ToString().Trim();
+					tc.Text=HttpUtility.HtmlEncode(dr[j].ToString().Trim());
 					if(j==1)
 					{
 						tc.Text="<a href='DatePlanDetail.aspx?PlanId="+dr["PlanId"].ToString().Trim()+"'>"+tc.Text;
