@@ -148,7 +148,7 @@ namespace WebOffice.OwnArea.Mail
 				tr.Cells.Add(tc);
 
 				tc=new TableCell();
-				tc.Text=TrimSentTo(dt.Rows[i]["Name"].ToString());
+				tc.Text=Server.HtmlEncode(TrimSentTo(dt.Rows[i]["Name"].ToString()));
 				tr.Cells.Add(tc);
 
 				tc=new TableCell();
@@ -263,6 +263,19 @@ namespace WebOffice.OwnArea.Mail
 			}
 		}
 
+		private bool IsOwnMail(string id)
+		{
+			DataTable dt=EMail.GetReceivedMailPartInfo(UserId,0,EMail.GetReceivedCount(UserId)).Tables[0];
+			for(int i=0;i<dt.Rows.Count;i++)
+			{
+				if(dt.Rows[i]["Receivedid"].ToString()==id)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		private void Page_Init(object sender, System.EventArgs e)
 		{
 			InitializeComponent();
@@ -312,7 +325,7 @@ namespace WebOffice.OwnArea.Mail
 			{
 				try
 				{
-					if(Request.Form["cb"+i.ToString()]=="on")
+					if(Request.Form["cb"+i.ToString()]=="on" && IsOwnMail(Request.Form["hi"+i.ToString()]))
 					{						
 						ids+=Request.Form["hi"+i.ToString()]+",";
 						types+="1,";
@@ -366,7 +379,7 @@ namespace WebOffice.OwnArea.Mail
 			{
 				try
 				{
-					if(Request.Form["cb"+i.ToString()]=="on")
+					if(Request.Form["cb"+i.ToString()]=="on" && IsOwnMail(Request.Form["hi"+i.ToString()]))
 					{
 						ids+=Request.Form["hi"+i.ToString()]+",";						
 					}
