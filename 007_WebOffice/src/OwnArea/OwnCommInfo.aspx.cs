@@ -173,7 +173,7 @@ namespace WebOffice.OwnArea
 
 						TableCell td1=new TableCell();
 						td1.Text="<A href=OwnCommInfoDetail.aspx?PersonId="+dr["PersonId"].ToString().Trim()+">"+
-							dr["Name"].ToString().Trim()
+							HttpUtility.HtmlEncode(dr["Name"].ToString().Trim())
 							+"</A>";
 						td1.Width=System.Web.UI.WebControls.Unit.Percentage(15);
 						tr.Cells.Add(td1);
@@ -201,8 +201,8 @@ namespace WebOffice.OwnArea
 						tr.Cells.Add(td5);
 
 						TableCell td6=new TableCell();
-						td6.Text="<A href=mailto:"+dr["EMail"].ToString().Trim()+">"+
-							      dr["EMail"].ToString().Trim()
+						td6.Text="<A href=\"mailto:"+HttpUtility.HtmlEncode(dr["EMail"].ToString().Trim())+"\">"+
+							      HttpUtility.HtmlEncode(dr["EMail"].ToString().Trim())
 							       +"</A>";
 						td6.Width=System.Web.UI.WebControls.Unit.Percentage(28);
 						tr.Cells.Add(td6);
@@ -316,7 +316,7 @@ namespace WebOffice.OwnArea
 
 						TableCell td1=new TableCell();
 						td1.Text="<A href=OwnCommInfoDetail.aspx?PersonId="+dr["PersonId"].ToString().Trim()+">"+
-							dr["Name"].ToString().Trim()
+							HttpUtility.HtmlEncode(dr["Name"].ToString().Trim())
 							+"</A>";
 						td1.Width=System.Web.UI.WebControls.Unit.Percentage(15);
 						tr.Cells.Add(td1);
@@ -344,8 +344,8 @@ namespace WebOffice.OwnArea
 						tr.Cells.Add(td5);
 
 						TableCell td6=new TableCell();
-						td6.Text="<A href=mailto:"+dr["EMail"].ToString().Trim()+">"+
-							dr["EMail"].ToString().Trim()
+						td6.Text="<A href=\"mailto:"+HttpUtility.HtmlEncode(dr["EMail"].ToString().Trim())+"\">"+
+							HttpUtility.HtmlEncode(dr["EMail"].ToString().Trim())
 							+"</A>";
 						td6.Width=System.Web.UI.WebControls.Unit.Percentage(28);
 						tr.Cells.Add(td6);
