@@ -27,7 +27,7 @@ namespace WebOffice.sharefile
 			{
 				// 获取实际文件传来的参数
 				string FilePath = Server.UrlDecode(Request.Params["FilePath"]);
-				string FileName = Server.UrlDecode(Request.Params["FileName"]);
+				string FileName = Path.GetFileName(Server.UrlDecode(Request.Params["FileName"]));
 				// 创建一个唯一的目录，这样所有的人所上载的文件名无所谓
 				string urlPath = subdir + "/"+Guid.NewGuid().ToString();
 				try
@@ -36,7 +36,11 @@ namespace WebOffice.sharefile
 					string physicalPath = Server.MapPath(urlPath);
 					// 为该文件名建立一个目录
 					Directory.CreateDirectory(physicalPath);
-					string sourceFile=Path.Combine(FilePath,FileName);
+					string sourceFile=Path.GetFullPath(Path.Combine(FilePath,FileName));
+					// 源文件必须位于附件目录之内
+					string AccessoryRoot=Path.GetFullPath(ConfigurationSettings.AppSettings["AccessoryMainPath"]);
+					if(!sourceFile.StartsWith(AccessoryRoot, StringComparison.OrdinalIgnoreCase))
+						throw new UnauthorizedAccessException();
 					string destinationFile=Path.Combine(physicalPath,FileName);
 					File.Copy(sourceFile,destinationFile ,true);
 				}
