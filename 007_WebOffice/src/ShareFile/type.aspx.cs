@@ -107,6 +107,7 @@ namespace WebOffice.ShareFile
 
 		private void DelBtn_Click(object sender, System.EventArgs e)
 		{
+			GetUserId();
 			ResultLabel.Text="";
 			EmployCommService.EmployCommService obj = new EmployCommService.EmployCommService();
 			obj.Url=ConfigurationSettings.AppSettings["EmployCommServiceUrl"].Trim();
@@ -125,6 +126,7 @@ namespace WebOffice.ShareFile
 
 		private void AddBtn_Click(object sender, System.EventArgs e)
 		{
+			GetUserId();
 			ResultLabel.Text="";
             bool blOK = true;
 			for (int i=0; i<TypeList.Items.Count; i++)
