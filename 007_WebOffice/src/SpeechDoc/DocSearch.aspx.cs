@@ -247,6 +247,11 @@ namespace WebOffice.SpeechDoc
             {
                 iPages++;
             }
+            if(CurPage > iPages && iPages > 0)
+            {
+                CurPage = iPages;
+                Session["CurPage"] = CurPage;
+            }
 
             //生成页码下拉列表
             for(int i = 1; i <= iPages; i++)
