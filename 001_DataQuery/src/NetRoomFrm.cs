@@ -694,10 +694,15 @@ namespace DataQuery
 			}
 			
 
-			// The comparison type is chosen from the pivot cell only, and every other cell in the
-			// column is then parsed as that type. A numeric pivot makes the whole column compare
-			// as floats, a date pivot as DateTime, and anything else as string.CompareTo.
+			// The comparison type is chosen from the pivot cell. A numeric pivot makes the range
+			// compare as floats, a date pivot as DateTime, and anything else as string.CompareTo;
+			// a range whose cells are not all of the pivot's type compares as strings.
 			int StrTypeFlag = ValueTypeCheck( this.RightList.Items[ s ].SubItems[ClickCol].Text.Trim() );
+			for( int loop = s ; loop <= t && StrTypeFlag != 0 ; loop++ )
+			{
+				if( ValueTypeCheck( this.RightList.Items[ loop ].SubItems[ClickCol].Text.Trim() ) != StrTypeFlag )
+					StrTypeFlag = 0;
+			}
 			switch( StrTypeFlag )
 			{
 				case 1:

@@ -1513,6 +1513,11 @@ namespace ValleZo
 
 			//判断数据类型
 			int CurColValueType=ValueTypeCheck(this.RightList.Items[s].SubItems[ClickCol].Text.Trim());
+			for(int q=s;q<=t&&CurColValueType!=0;q++)
+			{
+				if(ValueTypeCheck(this.RightList.Items[q].SubItems[ClickCol].Text.Trim())!=CurColValueType)
+					CurColValueType=0;
+			}
 			switch(CurColValueType)
 			{
 				case 0:	//为字符串
