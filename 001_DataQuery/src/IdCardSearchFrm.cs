@@ -1909,7 +1909,7 @@ namespace DataQuery
         private void SaveAsItem_Click(object sender, System.EventArgs e)
         {
             int Num = RightList.SelectedItems.Count;
-            if (Num < 1)
+            if (Num < 1 || LeftTree.SelectedNode == null)
             {
                 return;
             }

@@ -908,7 +908,7 @@ namespace DataQuery
 			// tree node's text. Each child element is named after its column header, and the file
 			// is encoded as GB2312.
 			int SelectNum = this.RightList.SelectedItems.Count;
-			if ( SelectNum < 1 )
+			if ( SelectNum < 1 || this.LeftTree.SelectedNode == null )
 				return;
 
 			string FileName =  "NetRoomData.xml";
