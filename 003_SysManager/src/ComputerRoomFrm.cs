@@ -620,8 +620,9 @@ namespace SysManager
 			}
 			catch
 			{
+				e.CancelEdit=true;
 			}
-			// The empty catch also absorbs the exception from e.Label, which is null when the user
+			// The catch also absorbs the exception from e.Label, which is null when the user
 			// ends the edit without changing the text. Editing is still switched off.
 			RightList.LabelEdit=false;
 		}

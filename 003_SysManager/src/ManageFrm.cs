@@ -759,7 +759,7 @@ namespace SysManager
 		private void LeftTree_AfterLabelEdit(object sender, System.Windows.Forms.NodeLabelEditEventArgs e)
 		{
 			// e.Label is null when the user leaves the edit without changing it. Trim then throws
-			// and the empty catch swallows it, so nothing is sent. LabelEdit is reset after the
+			// and the catch cancels the edit, so nothing is sent. LabelEdit is reset after the
 			// try in every case.
 			try
 			{
@@ -782,6 +782,7 @@ namespace SysManager
 			}
 			catch
 			{
+				e.CancelEdit = true;
 			}
 			// LabelEdit is switched on only for edits started from code. Turning it off again
 			// stops a later click from starting an edit.
@@ -1368,6 +1369,7 @@ namespace SysManager
 			}
 			catch
 			{
+				e.CancelEdit = true;
 			}
 			this.RightList.LabelEdit = false;
 		}

@@ -277,7 +277,7 @@ namespace SysManager
 					this.ReNameControl(newstr);
 				}				
 			}
-			catch{}
+			catch{e.CancelEdit=true;}
 			this.listView1.LabelEdit=false;//不允许编辑
 		}
 

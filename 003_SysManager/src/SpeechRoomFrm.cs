@@ -610,6 +610,7 @@ namespace SysManager
 			}
 			catch
 			{
+				e.CancelEdit=true;
 			}
 			// This line runs even after an exception, so the list always leaves edit mode.
 			RightList.LabelEdit=false;
