@@ -280,6 +280,9 @@ namespace UnionService
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			if(disposing && CommonConn!=null)
+				CommonConn.Close();
+			base.Dispose(disposing);
 		}
 
 		/// <summary>
