@@ -57,7 +57,8 @@ namespace ValleZo
                 // A fresh buffer per packet, so a handler may keep the array after it returns.
                 byte[] array = new byte[2048];
                 // A datagram longer than 2048 bytes does not fit the buffer; ReceiveFrom
-                // throws for it instead of returning a partial packet, and that datagram is skipped.
+                // throws for it instead of returning a partial packet, and that datagram is skipped,
+                // as is the port-unreachable reply to a message sent to a port with no listener.
                 int bufferSize;
                 try
                 {
@@ -65,7 +66,7 @@ namespace ValleZo
                 }
                 catch (SocketException ex)
                 {
-                    if (ex.SocketErrorCode != SocketError.MessageSize)
+                    if (ex.SocketErrorCode != SocketError.MessageSize && ex.SocketErrorCode != SocketError.ConnectionReset)
                     {
                         throw;
                     }
