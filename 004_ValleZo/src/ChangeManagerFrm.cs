@@ -133,7 +133,16 @@ namespace ValleZo
 			ValleZo.ShareService.ShareService myService=new ValleZo.ShareService.ShareService();
 			myService.Url=WebServiceUrl+@"/ShareService.asmx";
 			Byte[] bytes=Encoding.Default.GetBytes(this.Keytxt.Text.Trim());
-			System.Data.DataSet ds=myService.CheckPwd(this.CurManagerId,bytes,PWD);
+			System.Data.DataSet ds;
+			try
+			{
+				ds=myService.CheckPwd(this.CurManagerId,bytes,PWD);
+			}
+			catch
+			{
+				this.Show();
+				throw;
+			}
 			if(ds.Tables["sp_select_CheckValidate"].Rows.Count==0)
 			{
 				MessageBox.Show("密码错误,不能完成接班操作.","系统提示",MessageBoxButtons.OK,MessageBoxIcon.Error);
