@@ -97,7 +97,7 @@ namespace WebOffice.OwnArea.Mail
 
 					string SenderName =	dt.Rows[0]["Name"].ToString().Trim();
 					if((SenderName != null)&&(SenderName != ""))
-						L_Sender.Text = SenderName;
+						L_Sender.Text = Server.HtmlEncode(SenderName);
 
 					this.ViewState["SenderId"] = dt.Rows[0]["Senderid"];
 
@@ -150,7 +150,7 @@ namespace WebOffice.OwnArea.Mail
 
 					string strSender =	dt.Rows[0]["Name"].ToString().Trim();
 					if(strSender != null && strSender != "")
-						L_Sender.Text = strSender;
+						L_Sender.Text = Server.HtmlEncode(strSender);
 
 					this.ViewState["SenderId"] = dt.Rows[0]["Senderid"];
 
