@@ -95,6 +95,7 @@ namespace WebOffice.ManagerCom
 			}
 			
 			WebOffice.EmployCommService.EmployCommService emp=new WebOffice.EmployCommService.EmployCommService();
+			emp.Url=System.Configuration.ConfigurationSettings.AppSettings["EmployCommServiceUrl"].Trim();
 			// A positive result grants access; 9 is passed as given to the service.
 			int a=emp.CheckManagerPower(9,UserId);
 			if(a>0)

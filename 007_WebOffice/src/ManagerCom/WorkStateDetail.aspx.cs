@@ -152,6 +152,7 @@ namespace WebOffice.ManagerCom
 			}
 
 			WebOffice.EmployCommService.EmployCommService SrvEmployComm=new WebOffice.EmployCommService.EmployCommService();			
+			SrvEmployComm.Url=System.Configuration.ConfigurationSettings.AppSettings["EmployCommServiceUrl"].Trim();
 			int Access;
 			Access=SrvEmployComm.CheckManagerPower(PurviewId,UserId);
 			if(Access<=0)

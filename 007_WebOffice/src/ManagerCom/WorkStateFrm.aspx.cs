@@ -113,6 +113,7 @@ namespace WebOffice.ManagerCom
 				return false;
 			}
 			WebOffice.EmployCommService.EmployCommService Employ = new WebOffice.EmployCommService.EmployCommService();
+			Employ.Url = System.Configuration.ConfigurationSettings.AppSettings["EmployCommServiceUrl"].Trim();
 			int Result = 0;
 			Result = Employ.CheckManagerPower(PurviewId,UserId);
 			if (Result<=0)

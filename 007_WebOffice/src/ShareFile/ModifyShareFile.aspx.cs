@@ -131,6 +131,7 @@ namespace WebOffice.ShareFile
 			}
 
 			WebOffice.EmployCommService.EmployCommService SrvEmployComm=new WebOffice.EmployCommService.EmployCommService();			
+			SrvEmployComm.Url=System.Configuration.ConfigurationSettings.AppSettings["EmployCommServiceUrl"].Trim();
 			int Access;
 			// Any value of zero or less from the service counts as no permission.
 			Access=SrvEmployComm.CheckManagerPower(9,UserId);
