@@ -147,10 +147,7 @@ namespace DataQuery {
             this.BeginDate.Name = "BeginDate";
             this.BeginDate.Size = new Size(0x70, 0x15);
             this.BeginDate.TabIndex = 5;
-            NumericUpDown d = this.BeginHour;
-            int[] bits = new int[4];
-            bits[0] = 0x17;
-            d.Maximum = new decimal(bits);
+            this.BeginHour.Maximum = new decimal(23);
             this.BeginHour.Location = new System.Drawing.Point(210, 0x3b);
             this.BeginHour.Name = "BeginHour";
             this.BeginHour.Size = new Size(40, 0x15);
@@ -161,10 +158,7 @@ namespace DataQuery {
             this.label4.Size = new Size(0x11, 14);
             this.label4.TabIndex = 7;
             this.label4.Text = "时";
-            NumericUpDown d2 = this.BeginMin;
-            int[] numArray2 = new int[4];
-            numArray2[0] = 59;
-            d2.Maximum = new decimal(numArray2);
+            this.BeginMin.Maximum = new decimal(59);
             this.BeginMin.Location = new System.Drawing.Point(270, 0x3b);
             this.BeginMin.Name = "BeginMin";
             this.BeginMin.Size = new Size(40, 0x15);
@@ -179,10 +173,7 @@ namespace DataQuery {
             this.EndDate.Name = "EndDate";
             this.EndDate.Size = new Size(0x70, 0x15);
             this.EndDate.TabIndex = 10;
-            NumericUpDown down2 = this.EndMin;
-            int[] numArray3 = new int[4];
-            numArray3[0] = 59;
-            down2.Maximum = new decimal(numArray3);
+            this.EndMin.Maximum = new decimal(59);
             this.EndMin.Location = new System.Drawing.Point(270, 0x56);
             this.EndMin.Name = "EndMin";
             this.EndMin.Size = new Size(40, 0x15);
@@ -193,10 +184,7 @@ namespace DataQuery {
             this.label6.Size = new Size(0x11, 14);
             this.label6.TabIndex = 7;
             this.label6.Text = "时";
-            NumericUpDown down3 = this.EndHour;
-            int[] numArray4 = new int[4];
-            numArray4[0] = 0x17;
-            down3.Maximum = new decimal(numArray4);
+            this.EndHour.Maximum = new decimal(23);
             this.EndHour.Location = new System.Drawing.Point(210, 0x56);
             this.EndHour.Name = "EndHour";
             this.EndHour.Size = new Size(40, 0x15);
@@ -291,15 +279,15 @@ namespace DataQuery {
         private void SureBtn_Click(object sender, EventArgs e) {
             // Parts are not zero-padded, so 8 h 5 m 0 s becomes "8:5:0". DateTime.Parse accepts
             // this.
-            string s = this.BeginDate.Value.ToShortDateString() + " " + this.BeginHour.Value.ToString() + ":" + this.BeginMin.Value.ToString() + ":" + this.BeginSec.Value.ToString();
-            string str2 = this.EndDate.Value.ToShortDateString() + " " + this.EndHour.Value.ToString() + ":" + this.EndMin.Value.ToString() + ":" + this.EndSec.Value.ToString();
+            string BeginStr = this.BeginDate.Value.ToShortDateString() + " " + this.BeginHour.Value.ToString() + ":" + this.BeginMin.Value.ToString() + ":" + this.BeginSec.Value.ToString();
+            string EndStr = this.EndDate.Value.ToShortDateString() + " " + this.EndHour.Value.ToString() + ":" + this.EndMin.Value.ToString() + ":" + this.EndSec.Value.ToString();
             // Blank boxes yield empty strings, not null.
-            this.CptName = this.CptNametxt.Text.Trim().ToString();
-            this.StuNum = this.StuNumtxt.Text.Trim().ToString();
-            this.StuName = this.StuNametxt.Text.Trim().ToString();
-            this.UserName = this.Usertxt.Text.Trim().ToString();
-            this.BeginTime =DateTime.Parse ( s);
-            this.EndTime =DateTime.Parse( str2);
+            this.CptName = this.CptNametxt.Text.Trim();
+            this.StuNum = this.StuNumtxt.Text.Trim();
+            this.StuName = this.StuNametxt.Text.Trim();
+            this.UserName = this.Usertxt.Text.Trim();
+            this.BeginTime =DateTime.Parse ( BeginStr);
+            this.EndTime =DateTime.Parse( EndStr);
             this.ChooseResult = true;
             base.Close();
         }
