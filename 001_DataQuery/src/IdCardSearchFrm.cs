@@ -1825,7 +1825,7 @@ namespace DataQuery
                     break;
             }
             System.IO.StringReader strReader = new System.IO.StringReader(PrintString); 
-            TextPrintDocument printDoc = new TextPrintDocument(strReader, this.Font); 
+            TextFilePrintDocument printDoc = new TextFilePrintDocument(strReader, this.Font); 
 
             if (storedPageSettings != null) 
             {

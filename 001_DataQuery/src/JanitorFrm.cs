@@ -830,7 +830,7 @@ namespace DataQuery
 
 
 			System.IO.StringReader MyReader = new System.IO.StringReader(mystr);
-			TextPrintDocument doc = new TextPrintDocument(MyReader, this.Font);
+			TextFilePrintDocument doc = new TextFilePrintDocument(MyReader, this.Font);
 			if (this.storedPageSettings != null)
 				doc.DefaultPageSettings = this.storedPageSettings;
 

@@ -1087,7 +1087,7 @@ namespace DataQuery
 			}
 
 			System.IO.StringReader reader = new System.IO.StringReader( Sturlt);
-			TextPrintDocument tDoc = new TextPrintDocument(reader,this.Font);
+			TextFilePrintDocument tDoc = new TextFilePrintDocument(reader,this.Font);
 			if (storedPageSettings !=null)
 				tDoc.DefaultPageSettings = storedPageSettings;
 

@@ -61,14 +61,4 @@ namespace DataQuery
                 ev.HasMorePages = false;
 		}
 	}
-
-	/// <summary>
-	/// 打印文本(列表打印用)
-	/// </summary>
-	public class TextPrintDocument : TextFilePrintDocument
-	{
-		public TextPrintDocument(TextReader reader, Font font) : base(reader, font)
-		{
-		}
-	}
 }
