@@ -393,6 +393,13 @@ public class DataQueryTests
 		Call(f, "RightList_ColumnClick", null, new ColumnClickEventArgs(2));
 		var balance = Column(f, 2).Select(float.Parse).ToList();
 		Assert.Equal(balance.OrderBy(b => b), balance);
+		// a column with an empty cell sorts as text and keeps every card
+		var blank = (ListViewItem)List(f).Items[1].Clone();
+		blank.SubItems[2].Text = "";
+		List(f).Items.Insert(1, blank);
+		var cards = Column(f, 0).OrderBy(n => n).ToList();
+		Call(f, "RightList_ColumnClick", null, new ColumnClickEventArgs(2));
+		Assert.Equal(cards, Column(f, 0).OrderBy(n => n));
 	}
 
 	[Fact]

@@ -374,8 +374,11 @@ public class SysManagerTests
 			Assert.Equal("上机费率只能是数字", Box(DialogResult.OK, () => Click(f, "ApplyBtn_Click")));
 			Type(f, "NormalRatetxt", "1.5");
 			Get<RadioButton>(f, "SelfCheck").Checked = true;
-			Type(f, "Timestxt", "7"); Type(f, "FlyTimestxt", "1");
-			Assert.Equal("分钟数要是小于60,且能被60整除的数,以提高准确率.", Box(DialogResult.OK, () => Click(f, "ApplyBtn_Click")));
+			foreach (string minutes in new[] { "7", "90" })
+			{
+				Type(f, "Timestxt", minutes); Type(f, "FlyTimestxt", "1");
+				Assert.Equal("分钟数要是小于60,且能被60整除的数,以提高准确率.", Box(DialogResult.OK, () => Click(f, "ApplyBtn_Click")));
+			}
 			Type(f, "Timestxt", "15"); Type(f, "FlyTimestxt", "15");
 			Assert.Equal("设置的浮动时间有错,浮动时间只能小于一个时间段的分钟数.", Box(DialogResult.OK, () => Click(f, "ApplyBtn_Click")));
 			Type(f, "FlyTimestxt", "5");

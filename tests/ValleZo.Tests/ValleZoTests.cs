@@ -386,6 +386,22 @@ public class ValleZoTests : IClassFixture<Room>
 	}
 
 	[Fact]
+	public void MoveUser_ToAPcTypedByName()
+	{
+		using (var f = CardOnFirstFreePc("S2004001"))
+		{
+			var m = new ChangeCptFrm(f);
+			m.Show();
+			Application.DoEvents();
+			var pcs = Get<ComboBox>(m, "NewList");
+			pcs.Text = pcs.Items[1] + " ";
+			Click(m, "SureBtn_Click");
+			Assert.Equal("", Row(f, 0)[2]);
+			Assert.Equal("S2004001", Row(f, 2)[2]);
+		}
+	}
+
+	[Fact]
 	public void ViewsAndMenu_FollowTheSelection()
 	{
 		using (var f = Desk())
