@@ -122,9 +122,9 @@ namespace ValleZo
             }
             mytmpNode.PreState = 1;
             mytmpNode.CurState = 1;
-            mytmpNode.NormalRate = (float)GiveNormalRate;
-            mytmpNode.NetRate = (float)GiveNetRate;//上网费率
-            mytmpNode.OtherRate = (float)GiveOtherRate;
+            mytmpNode.NormalRate = GiveNormalRate;
+            mytmpNode.NetRate = GiveNetRate;//上网费率
+            mytmpNode.OtherRate = GiveOtherRate;
             string nowDString=DateTime.Now.ToShortDateString()+" "+DateTime.Now.ToLongTimeString();
             mytmpNode.BeginTime = nowDString;
             mytmpNode.Balance = float.Parse(Balance.ToString().Trim());
@@ -145,11 +145,11 @@ namespace ValleZo
             this.myDisplayFrm.RightList.Items[CptIndex].Selected = true;
             if (this.myDisplayFrm.GiveSureCheck)//如果在锁屏状态下
             {
-                this.myDisplayFrm.myUdp.SendUdpMessage("SJDJ,"+mytmpNode.StuName+","+mytmpNode.StuPwd,Convert.ToString(mytmpNode.IpAddress),Convert.ToInt32(5002));
+                this.myDisplayFrm.myUdp.SendUdpMessage("SJDJ,"+mytmpNode.StuName+","+mytmpNode.StuPwd,mytmpNode.IpAddress,5002);
             }
             else
             {
-                this.myDisplayFrm.myUdp.SendUdpMessage("UnLockScreen",Convert.ToString(mytmpNode.IpAddress.Trim()), Convert.ToInt32(5002));
+                this.myDisplayFrm.myUdp.SendUdpMessage("UnLockScreen",mytmpNode.IpAddress.Trim(), 5002);
             }
 
             //上机数据写盘

@@ -55,14 +55,14 @@ namespace ValleZo
                 // address and port.
                 EndPoint endPoint = new IPEndPoint(IPAddress.Any, LocalPort);
                 // A fresh buffer per packet, so a handler may keep the array after it returns.
-                byte[] array = new byte[2048];
+                byte[] array = new byte[BuffSize];
                 // A datagram longer than 2048 bytes does not fit the buffer; ReceiveFrom
                 // throws for it instead of returning a partial packet, and that datagram is skipped,
                 // as is the port-unreachable reply to a message sent to a port with no listener.
                 int bufferSize;
                 try
                 {
-                    bufferSize = mySocket.ReceiveFrom(array, 2048, SocketFlags.None, ref endPoint);
+                    bufferSize = mySocket.ReceiveFrom(array, BuffSize, SocketFlags.None, ref endPoint);
                 }
                 catch (SocketException ex)
                 {

@@ -167,7 +167,7 @@ namespace WebOffice.Mail
 			{
 				Attachment = Attachment + DDL_Accessory.Items[i].Text + "；";
 			}
-			int ret = EMailServer.SaveDraft((int)UserId, TB_ReceiverId.Text, this.TB_Subject.Text, this.TB_CopyToId.Text, Server.HtmlEncode(this.TB_Content.Text), (short)this.DDL_Priority.SelectedIndex, Attachment);
+			int ret = EMailServer.SaveDraft(UserId, TB_ReceiverId.Text, this.TB_Subject.Text, this.TB_CopyToId.Text, Server.HtmlEncode(this.TB_Content.Text), (short)this.DDL_Priority.SelectedIndex, Attachment);
 			if(ret > 0)
 			{
 				ClearSession();
@@ -261,7 +261,7 @@ namespace WebOffice.Mail
 					}
 					MyAttachmentArray[i] = FilePath;
 				}
-				int ret = EMailServer.SendMail((int)UserId, TB_ReceiverId.Text, this.TB_Subject.Text, this.TB_CopyToId.Text, Server.HtmlEncode(this.TB_Content.Text), (short)this.DDL_Priority.SelectedIndex, Attachment + "；", ReceiveArray, MyAttachmentArray, this.CB_Save.Checked);
+				int ret = EMailServer.SendMail(UserId, TB_ReceiverId.Text, this.TB_Subject.Text, this.TB_CopyToId.Text, Server.HtmlEncode(this.TB_Content.Text), (short)this.DDL_Priority.SelectedIndex, Attachment + "；", ReceiveArray, MyAttachmentArray, this.CB_Save.Checked);
 				if(ret > 0)
 				{
 					ClearSession();
@@ -274,7 +274,7 @@ namespace WebOffice.Mail
 			}
 			else
 			{
-				int ret = EMailServer.SendMailWithoutAcc((int)UserId, TB_ReceiverId.Text, this.TB_Subject.Text, this.TB_CopyToId.Text, Server.HtmlEncode(this.TB_Content.Text), (short)this.DDL_Priority.SelectedIndex, ReceiveArray, this.CB_Save.Checked);
+				int ret = EMailServer.SendMailWithoutAcc(UserId, TB_ReceiverId.Text, this.TB_Subject.Text, this.TB_CopyToId.Text, Server.HtmlEncode(this.TB_Content.Text), (short)this.DDL_Priority.SelectedIndex, ReceiveArray, this.CB_Save.Checked);
 				if(ret > 0)
 				{
 					ClearSession();

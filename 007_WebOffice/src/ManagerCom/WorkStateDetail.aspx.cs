@@ -143,7 +143,7 @@ namespace WebOffice.ManagerCom
 			int UserId;			
 			try
 			{
-				UserId=(int)System.Int32.Parse(Session["UserId"].ToString().Trim());
+				UserId=int.Parse(Session["UserId"].ToString().Trim());
 			}
 			catch
 			{

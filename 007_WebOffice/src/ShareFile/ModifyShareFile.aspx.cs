@@ -122,7 +122,7 @@ namespace WebOffice.ShareFile
 			int UserId;			
 			try
 			{
-				UserId=(int)System.Int32.Parse(Session["UserId"].ToString().Trim());
+				UserId=int.Parse(Session["UserId"].ToString().Trim());
 			}
 			catch
 			{
