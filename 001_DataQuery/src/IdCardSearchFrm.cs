@@ -577,7 +577,6 @@ namespace DataQuery
             void Set2ValueTo1(int Index1,int Index2)
             {
                 NodeClass TempNode = new NodeClass();
-                ListViewItem item1,item2;
                 TempNode = (NodeClass)RightList.Items[Index2].Tag;		//获取设置的节点绑定的NodeClass类
 
                 RightList.Items[Index1].Tag = TempNode ;				//获取设置的节点绑定的字段值
@@ -1215,7 +1214,7 @@ namespace DataQuery
                     Lvi.ImageIndex = 0;
                     Lvi.StateImageIndex = 0;
 
-                    float bm = (float.Parse(rdr["Cost"].ToString().Trim())*(float)(-1));
+                    float bm = -float.Parse(rdr["Cost"].ToString().Trim());
                     string Balance = bm.ToString().Trim();
                     int tempint = Balance.LastIndexOf(".");
                     if (tempint == -1)
