@@ -1,4 +1,4 @@
-// Stand-in for the ValleZo PC agent (the program on each computer of a room, not in the suite; gaps/004 §0).
+// Stand-in for the ValleZo PC agent (the program on each computer of a room, not in the suite).
 // Usage: mono Agent.exe <pc-ip> [console-ip]   e.g. mono Agent.exe 127.0.0.11
 // Binds UDP <pc-ip>:5002 and <pc-ip>:6666. Each line read from stdin is sent as it is to <console-ip>:5001 from
 // port 5002 (LoginSys*<card>*<pwd>, LogoutSys, ShutDownAndLogoutSys, SJ, SW, ...). Each message received on 5002

@@ -1,5 +1,5 @@
 // Stand-in for DatePlanService.asmx, the personal schedule web service that 007 calls (its server is not in the suite; 007 holds only the proxy).
-// Written from 007's proxy and its callers (shared contract services.md §11); keeps its data in the shared Store (DatePlans; State 0 to do, 1 done, 2 deleted).
+// Written from 007's proxy and its callers; keeps its data in the shared Store (DatePlans; State 0 to do, 1 done, 2 deleted).
 using System;
 using System.Data;
 using System.Linq;

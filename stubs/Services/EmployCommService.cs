@@ -1,5 +1,5 @@
 // Stand-in for EmployCommService.asmx, the web-rights and share-file-type web service that 007 calls (its server is not in the suite).
-// Written from its callers (shared contract services.md §9); keeps its data in the shared Store (PurviewDetail, CodeLib).
+// Written from its callers; keeps its data in the shared Store (PurviewDetail, CodeLib).
 using System;
 using System.Linq;
 using System.Web.Services;

@@ -1,5 +1,5 @@
 // Stand-in for IdCardService.asmx, the card-holder / department / job web service that 002-007 call (its server is not in the suite).
-// Written from its callers (shared contract services.md §3); keeps its data in the shared Store. PWD is ignored.
+// Written from its callers; keeps its data in the shared Store. PWD is ignored.
 using System;
 using System.Data;
 using System.Linq;

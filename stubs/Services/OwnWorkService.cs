@@ -1,5 +1,5 @@
 // Stand-in for OwnWorkService.asmx, the personal address-book web service that 007 calls (its server is not in the suite).
-// Written from its callers (shared contract services.md §8, §D); keeps its data in the shared Store (Persons, one row per contact of a user).
+// Written from its callers; keeps its data in the shared Store (Persons, one row per contact of a user).
 using System;
 using System.Data;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for QueryService.asmx, the record-query web service that 001 calls (its server is not in the suite).
-// Written from its callers (shared contract services.md §2); keeps its data in the shared Store. PWD is ignored.
+// Written from its callers; keeps its data in the shared Store. PWD is ignored.
 using System;
 using System.Collections.Generic;
 using System.Data;

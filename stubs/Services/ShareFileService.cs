@@ -1,5 +1,5 @@
 // Stand-in for ShareFileService.asmx, the shared-documents web service that 007 calls (its server is not in the suite).
-// Written from its callers (shared contract services.md §7, §D); keeps its data in the shared Store (ShareFiles; types in CodeLib).
+// Written from its callers; keeps its data in the shared Store (ShareFiles; types in CodeLib).
 using System;
 using System.Data;
 using System.Globalization;

@@ -1,5 +1,5 @@
 // Stand-in for ShareService.asmx, the manager-login web service that 003, 004 and 006 call (its server is not in the suite).
-// Written from its callers (shared contract services.md §4); keeps its data in the shared Store. PWD is ignored.
+// Written from its callers; keeps its data in the shared Store. PWD is ignored.
 using System;
 using System.Data;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for SysManagerService.asmx, the system-management web service that 001-007 call (its server is not in the suite).
-// Written from its callers (shared contract services.md §1 and §H); keeps its data in the shared Store. PWD is ignored.
+// Written from its callers; keeps its data in the shared Store. PWD is ignored.
 using System;
 using System.Collections.Generic;
 using System.Data;

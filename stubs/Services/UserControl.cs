@@ -1,5 +1,5 @@
 // Stand-in for UserWebService.asmx (class UserControl), the staff/card-holder web service that 007 calls (its server is not in the suite).
-// Written from its callers (shared contract services.md §5, §D); keeps its data in the shared Store (Users, Depts, Jobs, Students, Company).
+// Written from its callers; keeps its data in the shared Store (Users, Depts, Jobs, Students, Company).
 using System;
 using System.Collections.Generic;
 using System.Data;

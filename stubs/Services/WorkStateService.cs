@@ -1,5 +1,5 @@
 // Stand-in for WorkStateService.asmx, the message board / work news / bulletin web service that 007 calls (its server is not in the suite).
-// Written from its callers (shared contract services.md §6, §D); keeps its data in the shared Store (WorkStates; Type 0 board, 1 news, 2 bulletin).
+// Written from its callers; keeps its data in the shared Store (WorkStates; Type 0 board, 1 news, 2 bulletin).
 using System;
 using System.Data;
 using System.Linq;

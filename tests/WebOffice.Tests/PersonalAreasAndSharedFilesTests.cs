@@ -9,8 +9,8 @@ using Xunit;
 
 namespace WebOffice.Tests
 {
-	/// <summary>Jobs of the site's second half (issue 11): teachers' area, mail, students' area, shared files, material search.</summary>
-	public class SecondHalfTests
+	/// <summary>Jobs of the site's personal areas and shared files: teachers' area, mail, students' area, shared files, material search.</summary>
+	public class PersonalAreasAndSharedFilesTests
 	{
 		static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 8); }
 

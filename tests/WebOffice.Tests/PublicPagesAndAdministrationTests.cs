@@ -5,8 +5,8 @@ using Xunit;
 
 namespace WebOffice.Tests
 {
-	/// <summary>Jobs of the site's first half (issue 10): home page, news, directory, document search, administration.</summary>
-	public class FirstHalfTests
+	/// <summary>Jobs of the site's public pages and administration: home page, news, directory, document search, administration.</summary>
+	public class PublicPagesAndAdministrationTests
 	{
 		static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 8); }
 		static string Between(string s, string pattern) { Match m = Regex.Match(s, pattern); Assert.True(m.Success, pattern); return m.Groups[1].Value; }
@@ -201,7 +201,7 @@ namespace WebOffice.Tests
 				u.Post("ShareFile/UpNewDoc.aspx", "Nametxt", c + "-" + i, "TypeList", Between(u.Body, "<option value=\"(\\d+)\""), "Providetxt", "办公室", "SaveBut", "保存");
 				Assert.EndsWith("ShareFile/AddSuccess.htm", u.Location);
 			}
-			string path = Path.Combine(Path.GetDirectoryName(typeof(FirstHalfTests).Assembly.Location), "../../../site/WebOffice/Files/ShareFile/2/" + file);
+			string path = Path.Combine(Path.GetDirectoryName(typeof(PublicPagesAndAdministrationTests).Assembly.Location), "../../../site/WebOffice/Files/ShareFile/2/" + file);
 			Assert.True(File.Exists(path));
 
 			m.Get("ManagerCom/ManageShareFile.aspx");
