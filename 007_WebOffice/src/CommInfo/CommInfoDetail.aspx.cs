@@ -171,9 +171,9 @@ namespace WebOffice.CommInfo
 			//基本信息
 			int iUserID=this.GetUserId();
 			WebOffice.UserWebService.UserInfo wsUserInfo=new WebOffice.UserWebService.UserInfo();
-			WebOffice.UserWebService.UserControl hswstc=new WebOffice.UserWebService.UserControl();
-			hswstc.Url=System.Configuration.ConfigurationSettings.AppSettings["UserWebServiceUrl"].ToString();
-			wsUserInfo=hswstc.GetUserBasicInfo(iUserID);
+			WebOffice.UserWebService.UserControl SrvUser=new WebOffice.UserWebService.UserControl();
+			SrvUser.Url=System.Configuration.ConfigurationSettings.AppSettings["UserWebServiceUrl"].ToString();
+			wsUserInfo=SrvUser.GetUserBasicInfo(iUserID);
 			Nametxt.Text=wsUserInfo.Name.Trim();
 			if(wsUserInfo.Sex=="男")
 				this.SexList.SelectedIndex=0;

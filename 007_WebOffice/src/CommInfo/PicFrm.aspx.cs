@@ -28,9 +28,9 @@ namespace WebOffice.CommInfo
 
 			int iUserId=this.GetUserId();
 			WebOffice.UserWebService.UserInfo wsUserInfo=new WebOffice.UserWebService.UserInfo();
-			WebOffice.UserWebService.UserControl hswstc=new WebOffice.UserWebService.UserControl();
-			hswstc.Url=System.Configuration.ConfigurationSettings.AppSettings["UserWebServiceUrl"].ToString();
-			wsUserInfo=hswstc.GetUserBasicInfo(iUserId);
+			WebOffice.UserWebService.UserControl SrvUser=new WebOffice.UserWebService.UserControl();
+			SrvUser.Url=System.Configuration.ConfigurationSettings.AppSettings["UserWebServiceUrl"].ToString();
+			wsUserInfo=SrvUser.GetUserBasicInfo(iUserId);
 			//显示图片信息
 			try
 			{

@@ -127,9 +127,9 @@ namespace WebOffice.CommInfo
 			{
 
 				//Save To DataBase
-				WebOffice.UserWebService.UserControl hswstc=new WebOffice.UserWebService.UserControl();
-				hswstc.Url=System.Configuration.ConfigurationSettings.AppSettings["UserWebServiceUrl"].ToString();
-				iResult=hswstc.UpdateUserPicture(iUserId,Picture);
+				WebOffice.UserWebService.UserControl SrvUser=new WebOffice.UserWebService.UserControl();
+				SrvUser.Url=System.Configuration.ConfigurationSettings.AppSettings["UserWebServiceUrl"].ToString();
+				iResult=SrvUser.UpdateUserPicture(iUserId,Picture);
 			}
 			catch
 			{

@@ -253,18 +253,18 @@ namespace WebOffice.ShareFile
 				if (AccList.Items[i].Value.Trim()!="")
 				     AccStr+=AccList.Items[i].Value.Trim()+"*";
 			}			
-			ShareFileService.ShareFileInfo entcqn= new ShareFileService.ShareFileInfo(); 
-			entcqn.Name=Nametxt.Text.Trim(); 
-			if (entcqn.Name.Trim()=="")
+			ShareFileService.ShareFileInfo ShareInfo= new ShareFileService.ShareFileInfo(); 
+			ShareInfo.Name=Nametxt.Text.Trim(); 
+			if (ShareInfo.Name.Trim()=="")
 				return false;
-			entcqn.Type=System.Convert.ToInt32(TypeList.Items[TypeList.SelectedIndex].Value.Trim()); 
-			entcqn.Provide=Providetxt.Text.Trim(); 
-            entcqn.Content = Contenttxt.Text.Trim(); 
-			entcqn.State=0; 
-			entcqn.Accessory=AccStr; 
+			ShareInfo.Type=System.Convert.ToInt32(TypeList.Items[TypeList.SelectedIndex].Value.Trim()); 
+			ShareInfo.Provide=Providetxt.Text.Trim(); 
+            ShareInfo.Content = Contenttxt.Text.Trim(); 
+			ShareInfo.State=0; 
+			ShareInfo.Accessory=AccStr; 
 			ShareFileService.ShareFileService obj=new ShareFileService.ShareFileService();
 			obj.Url=ConfigurationSettings.AppSettings["ShareFileServiceUrl"].Trim();
-            bool db = obj.AppendShareFileInfo(entcqn);
+            bool db = obj.AppendShareFileInfo(ShareInfo);
 			return db; 
 		}
 
@@ -389,23 +389,23 @@ namespace WebOffice.ShareFile
 				if (AccList.Items[i].Value.Trim()!="")
 					AccStr+=AccList.Items[i].Value.Trim()+"*";
 			}					 
-			ShareFileService.ShareFileInfo entcqn= new ShareFileService.ShareFileInfo(); 
-			entcqn.FileID=GetFileId();
-			entcqn.Name=Nametxt.Text.Trim(); 
-			if (entcqn.Name.Trim()=="")
+			ShareFileService.ShareFileInfo ShareInfo= new ShareFileService.ShareFileInfo(); 
+			ShareInfo.FileID=GetFileId();
+			ShareInfo.Name=Nametxt.Text.Trim(); 
+			if (ShareInfo.Name.Trim()=="")
 				return false;
-			entcqn.Type=System.Convert.ToInt32(TypeList.Items[TypeList.SelectedIndex].Value.Trim()); 
-			entcqn.Provide=Providetxt.Text.Trim(); 
-			entcqn.Content=Contenttxt.Text.Trim(); 
+			ShareInfo.Type=System.Convert.ToInt32(TypeList.Items[TypeList.SelectedIndex].Value.Trim()); 
+			ShareInfo.Provide=Providetxt.Text.Trim(); 
+			ShareInfo.Content=Contenttxt.Text.Trim(); 
 			if (Statetxt.Text.Trim()=="已发布")
-				entcqn.State=1; 
+				ShareInfo.State=1; 
 			else 
-				entcqn.State=0; 
-			entcqn.Accessory=AccStr; 
+				ShareInfo.State=0; 
+			ShareInfo.Accessory=AccStr; 
 			//调用webservices来访问存储过程,修改文档管理公告的信息
-			ShareFileService.ShareFileService dah=new ShareFileService.ShareFileService();
-			dah.Url=ConfigurationSettings.AppSettings["ShareFileServiceUrl"].Trim();
-			bool result=dah.ModifyShareFileInfo(entcqn);
+			ShareFileService.ShareFileService SrvShareFile=new ShareFileService.ShareFileService();
+			SrvShareFile.Url=ConfigurationSettings.AppSettings["ShareFileServiceUrl"].Trim();
+			bool result=SrvShareFile.ModifyShareFileInfo(ShareInfo);
 			return result; 
 		}
 
