@@ -262,6 +262,8 @@ namespace WebOffice.Tests
 			a.Get("OwnArea/Mail/WriteMail.aspx");
 			a.Post("OwnArea/Mail/WriteMail.aspx", Click("IB_Save", "TB_Receive", "", "TB_Subject", subject));
 			Assert.Contains("必须填写收件人", a.Body);
+			a.Post("OwnArea/Mail/WriteMail.aspx", Click("IB_Send", "TB_Receive", "张伟,", "TB_ReceiverId", "", "TB_CopyTo", "", "TB_CopyToId", "", "TB_Subject", subject));
+			Assert.Contains("必须填写收件人", a.Body);
 			a.Post("OwnArea/Mail/WriteMail.aspx", Click("IB_Save", "TB_Receive", "张伟,", "TB_ReceiverId", "1,", "TB_Subject", subject, "DDL_Priority", "1", "TB_Content", "草稿内容"));
 			Assert.Equal("SaveSuccess.htm", Loc(a));
 			string id = Between(a.Get("OwnArea/Mail/DraftBox.aspx"), "EditDraft.aspx\\?id=(\\d+)'>" + subject);
@@ -383,9 +385,9 @@ namespace WebOffice.Tests
 		[Fact]
 		public void SharedFileIsUploadedPublishedByTheManagerFoundAndDownloaded()
 		{
-			string type = AddType(new Site(), Unique("类型"));
 			Site u = Login("ShareFile/LoadShareForm.aspx", "lina", "123456");
 			Assert.Equal("UpNewDoc.aspx", Loc(u));
+			string type = AddType(u, Unique("类型"));
 			string name = Unique("文档"), file = Unique("a") + ".txt";
 			u.Get("ShareFile/UpNewDoc.aspx");
 			Upload(u, "ShareFile/UpNewDoc.aspx", "File1", "tmp.txt", "x", "PasteAccBut", "上传附件");
@@ -444,6 +446,10 @@ namespace WebOffice.Tests
 		{
 			var s = new Site();
 			string type = Unique("类型");
+			s.Get("ShareFile/type.aspx");
+			s.Post("ShareFile/type.aspx", "Nametxt", type, "AddBtn", "添加");
+			Assert.EndsWith("/WebOffice/ShareFile/LoadShareForm.aspx", s.Location);
+			s = Login("ShareFile/LoadShareForm.aspx", "lina", "123456");
 			string cd = AddType(s, type);
 			s.Post("ShareFile/type.aspx", "Nametxt", type, "AddBtn", "添加");
 			Assert.Contains("已经存在", s.Body);
