@@ -138,6 +138,11 @@ namespace WebOffice.Tests
 			t.Post("OwnArea/OwnCommInfo.aspx", "GoPageNotxt", last, "GoPageBtn", "转到");
 			Assert.Contains("OwnCommInfoDetail.aspx?PersonId=", t.Body);   // the last page is never an empty extra one
 
+			Site other = Teacher("zhangwei");   // another teacher can neither open nor delete the contact
+			other.Get("OwnArea/OwnCommInfoDetail.aspx?PersonId=" + id);
+			Assert.Equal("OwnCommInfo.aspx", Loc(other));
+			other.Post("OwnArea/OwnCommInfoDetail.aspx?PersonId=" + id, "DeleteBtn", "删除");
+			Assert.Equal("OwnCommInfo.aspx", Loc(other));
 			t.Get("OwnArea/OwnCommInfoDetail.aspx?PersonId=" + id);
 			Assert.Contains("13900000000", t.Body);
 			t.Post("OwnArea/OwnCommInfoDetail.aspx?PersonId=" + id, "Nametxt", name + "改", "SexList", "男", "Mobiletxt", "137", "SaveBtn", "保存");
@@ -176,6 +181,9 @@ namespace WebOffice.Tests
 
 			string detail = "OwnArea/DatePlan/DatePlanDetail.aspx?PlanId=" + id;
 			Assert.Contains("开会\r\n讨论", t.Get(detail));
+			Site other = Teacher("lina");   // another teacher's plan is not opened
+			other.Get(detail);
+			Assert.Equal("DatePlan.aspx", Loc(other));
 			t.Post(detail, "txtbxTitle", title, "txtbxDateFrom", "2026-12-1 8:00", "txtbxDateTo", "2026-12-3 8:00", "txtbxContent", "改", "btnMark", "标记为已办");
 			Assert.Equal("ModifySuccess.htm", Loc(t));
 			Assert.DoesNotContain(title, t.Get("OwnArea/DatePlan/DatePlan.aspx?Type=0"));
@@ -226,6 +234,20 @@ namespace WebOffice.Tests
 			Assert.Contains("你好 " + subject, show);
 			Assert.Contains("紧急", show);
 			Assert.Equal("内容" + subject, Download(b, Between(show, "href='\\.\\./\\.\\./([^']*)'>" + file)));
+			Assert.Contains("value=\"张伟,\"", b.Get("OwnArea/Mail/SetReceivers.aspx"));   // the sender, named with the id the mail leaves
+
+			// The copy's receiver can neither open the receiver's mail nor, by changing the posted id, move it to the trash.
+			Site c = Teacher("wangqiang");
+			Assert.Contains("参数错误", c.Get("OwnArea/Mail/ShowMail.aspx?box=1&id=" + id));
+			string cid = Between(c.Get("OwnArea/Mail/ReceiveBox.aspx"), "ShowMail.aspx\\?box=1&id=(\\d+)'>" + subject);
+			c.Get("OwnArea/Mail/ShowMail.aspx?box=1&id=" + cid);
+			c.Post("OwnArea/Mail/ShowMail.aspx?box=1&id=" + cid, Click("IB_Delete", Keep(c, new[] { "TB_Box", "TB_Content" }, "TB_Id", id)));
+			Assert.Contains(subject, b.Get("OwnArea/Mail/ReceiveBox.aspx"));
+
+			string marked = Unique("<i>标");   // a subject is shown as text (the site's forms refuse markup; the service takes it)
+			new WebOffice.EMail.EMailService { Url = new Uri(new Uri(Site.Root), "/UnionService/EMailService.asmx").ToString() }.SendMailWithoutAcc(1, "2,", marked, "", "x", 0, new[] { "2" }, false);
+			string mid = Between(b.Get("OwnArea/Mail/ReceiveBox.aspx"), "ShowMail.aspx\\?box=1&id=(\\d+)'>" + Regex.Escape(HttpUtility.HtmlEncode(marked)));
+			Assert.DoesNotContain(marked, b.Get("OwnArea/Mail/ShowMail.aspx?box=1&id=" + mid));
 
 			b.Get("OwnArea/Mail/ShowMail.aspx?box=1&id=" + id);
 			b.Post("OwnArea/Mail/ShowMail.aspx?box=1&id=" + id, Click("IB_Revert", Keep(b, new[] { "TB_Id", "TB_Box", "TB_Content" })));

@@ -52,6 +52,13 @@ namespace WebOffice.OwnArea
 				Response.Redirect("~/OwnArea/TeacherLoginFrm.aspx");
 			}
 			Response.Write ("<title>教师社区</title>"); 
+			//只能查看、修改和删除本人的联系人
+			WebOffice.OwnWorkService.OwnWorkService ownSer=new WebOffice.OwnWorkService.OwnWorkService();
+			ownSer.Url =ConfigurationSettings.AppSettings["OwnWorkServiceUrl"].Trim();
+			if(ownSer.GetOwnCommByUserId(int.Parse(Session["UserId"].ToString().Trim())).Tables[0].Select("PersonId="+GetPersonId()).Length==0)
+			{
+				Response.Redirect("OwnCommInfo.aspx",true);
+			}
 
 			if (!IsPostBack)
 			{

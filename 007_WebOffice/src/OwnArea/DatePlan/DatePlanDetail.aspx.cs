@@ -163,6 +163,11 @@ namespace WebOffice.OwnArea.DatePlan
 			DataSet ds=datePlanService.DatePlanInfo(PlanId);
 			DataTable dt=ds.Tables[0];
 			DataRow dr=dt.Rows[0];
+			//只能查看本人的日程
+			if(dr["UserId"].ToString().Trim()!=UserId.ToString())
+			{
+				Response.Redirect("DatePlan.aspx",true);
+			}
 			this.txtbxState.Text=GetPlanState(int.Parse(dr["state"].ToString().Trim()));
 			txtbxTitle.Text=dr["subject"].ToString().Trim();
 			txtbxDateFrom.Text=dr["datefrom"].ToString().Trim();

@@ -83,6 +83,12 @@ namespace WebOffice.OwnArea.Mail
 			}
 			
 			DataTable dt = ds.Tables[0];
+			//只能查看本人收到或发出的邮件
+			if(dt.Rows.Count > 0 && dt.Rows[0][box == "1" ? "Receiverid" : "Senderid"].ToString().Trim() != UserId.ToString())
+			{
+				Response.Write("参数错误，请重试！");
+				Response.End();
+			}
 			if(dt.Rows.Count > 0)
 			{
 				if(TB_Box.Text == "1")
@@ -119,7 +125,7 @@ namespace WebOffice.OwnArea.Mail
 					string Subject = dt.Rows[0]["Subject"].ToString().Trim();
 					if((Subject != "")&&(Subject != null))
 					{
-						L_Subject.Text = Subject;
+						L_Subject.Text = Server.HtmlEncode(Subject);
 					}
 
 					string Content = dt.Rows[0]["Content"].ToString().Trim();
@@ -137,6 +143,7 @@ namespace WebOffice.OwnArea.Mail
 					}
 
 					string Senderid =dt.Rows[0]["Senderid"].ToString().Trim();
+					Session["MailReceivers"] = SenderName + ",";
 					Session["MailReceiverIds"] = Senderid + ",";
 				}
 				else if(TB_Box.Text == "3")
@@ -172,7 +179,7 @@ namespace WebOffice.OwnArea.Mail
 					string strSubject = dt.Rows[0]["Subject"].ToString().Trim();
 					if(strSubject != null && strSubject != "")
 					{
-						L_Subject.Text = strSubject;
+						L_Subject.Text = Server.HtmlEncode(strSubject);
 					}
 
 					string strContent = dt.Rows[0]["Content"].ToString().Trim();
@@ -222,9 +229,9 @@ namespace WebOffice.OwnArea.Mail
 		{
 			string MailContent = Request.Form.Get("TB_Content").ToString();
 			Session["MailContent"] = MailContent;
-			Session["MailReceivers"] = L_Sender.Text + ",";
+			Session["MailReceivers"] = Server.HtmlDecode(L_Sender.Text) + ",";
 			Session["MailReceiverIds"] = this.ViewState["SenderId"].ToString() + ",";
-			Session["MailSubject"] = L_Subject.Text;
+			Session["MailSubject"] = Server.HtmlDecode(L_Subject.Text);
 
 			Response.Redirect("WriteMail.aspx?rp=true", true);
 		}
@@ -237,6 +244,8 @@ namespace WebOffice.OwnArea.Mail
 
 		private void IB_Delete_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			//邮件编号和邮箱按地址栏重新取出,并核对是本人的邮件
+			FillData();
 			string strdel = "";
 			try{strdel = Request.QueryString.Get("del");}catch{strdel = "";}
 			if(strdel == "true")
