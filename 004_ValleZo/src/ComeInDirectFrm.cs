@@ -156,7 +156,7 @@ namespace ValleZo
             if (this.myDisplayFrm.IsWritingFile == false)
             {
                 this.myDisplayFrm.IsWritingFile=true;    
-                string str=mytmpNode.Id.ToString().Trim()+","+mytmpNode.Name+","+StuNum.Trim()+","+StuName+","+mytmpNode.GiveState.ToString().Trim()+","+GiveNormalRate.ToString().Trim()+","+GiveNetRate.ToString().Trim()+","+GiveOtherRate.ToString().Trim()+","+nowDString.Trim()+",0,0,0,0,"+mytmpNode.Balance.ToString().Trim()+","+mytmpNode.StuPwd.Trim();//将上机数据写入磁盘
+                string str=mytmpNode.Id.ToString().Trim()+","+mytmpNode.Name+","+StuNum.Trim()+","+StuName+","+mytmpNode.GiveState.ToString().Trim()+","+GiveNormalRate.ToString().Trim()+","+GiveNetRate.ToString().Trim()+","+GiveOtherRate.ToString().Trim()+","+nowDString.Trim()+",0,0,0,0,"+mytmpNode.Balance.ToString().Trim()+","+NodeClass.ProtectPwd(mytmpNode.StuPwd);//将上机数据写入磁盘
                 StreamWriter f = null;
                 try
                 {

@@ -290,7 +290,7 @@ namespace ValleZo
                     + "," + GiveNormalRate.ToString().Trim() + "," + GiveNetRate.ToString().Trim()
                     + "," + GiveOtherRate.ToString().Trim() + "," + nowDString.Trim()
                     + ",0,0,0,0," + mytmpNode.Balance.ToString().Trim()
-                    + "," + mytmpNode.StuPwd.Trim();//将上机数据写入磁盘
+                    + "," + NodeClass.ProtectPwd(mytmpNode.StuPwd);//将上机数据写入磁盘
                 System.IO.StreamWriter sw = null;
 
                 try

@@ -618,8 +618,8 @@ namespace ValleZo
 				}
 				else	//自动给定
 				{
-					int SelectIndex=1;
-					//查找空计算机,如果没有,按尾号给定.
+					int SelectIndex=-1;
+					//查找空计算机,如果没有,不能上机.
 					for(int i=0;i<this.RightList.Items.Count;i++)
 					{
 						if(this.RightList.Items[i].ImageIndex==0)
@@ -627,6 +627,11 @@ namespace ValleZo
 							SelectIndex=i;
 							break;
 						}
+					}
+					if(SelectIndex==-1)
+					{
+						MessageBox.Show("没有空闲的计算机,不能上机.","系统提示",MessageBoxButtons.OK,MessageBoxIcon.Stop);
+						return;
 					}
 					
 					GiveHimComputer(SelectIndex,StuNum,StuName,StuPwd,StuBalance,Rate[0],Rate[1],Rate[2]);
@@ -698,7 +703,7 @@ namespace ValleZo
 					GiveOtherRate.ToString().Trim()+","+
 					curBeginTime.Trim()+","+
 					"0,0,0,0,"+
-					myClass.Balance.ToString().Trim()+","+StuPwd.Trim();
+					myClass.Balance.ToString().Trim()+","+NodeClass.ProtectPwd(StuPwd);
 
 				StreamWriter curWriter=null;
 
@@ -1013,7 +1018,7 @@ namespace ValleZo
 								myClass.OtherTime=int.Parse(curAry[11].Trim());
 								myClass.Cost=float.Parse(curAry[12].Trim());
 								myClass.Balance=float.Parse(curAry[13].Trim());
-								myClass.StuPwd=curAry[14].Trim();
+								myClass.StuPwd=NodeClass.UnprotectPwd(curAry[14].Trim());
 								myClass.PreState=1;
 								myClass.CurState=1;
 
@@ -1079,7 +1084,7 @@ namespace ValleZo
 								myClass.OtherTime.ToString().Trim()+","+
 								myClass.Cost.ToString().Trim()+","+
 								myClass.Balance.ToString().Trim()+","+
-								myClass.StuPwd.Trim();
+								NodeClass.ProtectPwd(myClass.StuPwd);
 						
 							curWriter.WriteLine(CurRecord);						
 						}

@@ -1,3 +1,7 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
 namespace ValleZo
 {
 	/// <summary>
@@ -26,5 +30,17 @@ namespace ValleZo
 		public float NetRate;
 		public float OtherRate;
 		public float Cost;
+
+		/// <summary>The student's password as Record.txt keeps it: protected with the current user's data protection key, in base 64.</summary>
+		public static string ProtectPwd(string Pwd)
+		{
+			return Convert.ToBase64String(ProtectedData.Protect(Encoding.Default.GetBytes(Pwd.Trim()), null, DataProtectionScope.CurrentUser));
+		}
+
+		/// <summary>The password that ProtectPwd wrote into Record.txt.</summary>
+		public static string UnprotectPwd(string Text)
+		{
+			return Encoding.Default.GetString(ProtectedData.Unprotect(Convert.FromBase64String(Text), null, DataProtectionScope.CurrentUser));
+		}
 	}
 }

@@ -200,6 +200,10 @@ public class ValleZoTests : IClassFixture<Room>
 			Assert.Equal(new[] { "上机", "无证1", "无证上机" }, Row(f, 1).Skip(1).Take(3));
 			Assert.NotNull(room.Pcs[0].Wait("recv UnLockScreen"));
 			Assert.NotNull(room.Pcs[1].Wait("recv UnLockScreen"));
+			Set(f, "AutoGive", true);   // the first free PC, then none: no session is taken over
+			f.IWantComputer("S2004002", false);
+			Assert.Equal(new[] { "没有空闲的计算机,不能上机." }, Dialogs(() => f.IWantComputer("S2004002", false)));
+			Assert.Equal(new[] { "S2004001", "无证1", "S2004002" }, f.RightList.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
 		}
 	}
 
@@ -217,7 +221,11 @@ public class ValleZoTests : IClassFixture<Room>
 		DisplayFrm g = null;
 		Assert.Empty(Dialogs(() => g = Desk(false)));
 		using (g)
+		{
 			Assert.Equal(new[] { "S2004002", "", "S2004001" }, g.RightList.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+			Assert.DoesNotContain(",1111", File.ReadAllText(Record));   // the card's password is not kept as text, yet comes back
+			Assert.Equal("1111", ((NodeClass)g.RightList.Items[2].Tag).StuPwd);
+		}
 	}
 
 	[Fact]
