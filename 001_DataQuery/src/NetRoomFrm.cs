@@ -990,8 +990,8 @@ namespace DataQuery
 			// 弹出输入对话框
 			ConditionFrm Query = new ConditionFrm();
 			Query.ShowDialog();
-			// When the dialog is not confirmed, the current list is kept.
-			if( ! Query.ChooseResult )
+			// When the dialog is not confirmed, or no tree node is selected, the current list is kept.
+			if( ! Query.ChooseResult || this.LeftTree.SelectedNode == null )
 				return;
 
 			// 清空右键界面

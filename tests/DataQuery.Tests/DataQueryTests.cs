@@ -219,6 +219,8 @@ public class DataQueryTests
 		Assert.NotNull(Record(f, today));
 		Assert.Null(Record(f, old));
 		Assert.All(Column(f, 1), s => Assert.Equal("S2004001", s));
+		Get<TreeView>(f, "LeftTree").SelectedNode = null;   // as a press on the tree's empty area leaves it
+		Dialogs(() => Click(f, "ChooseItem_Click"), Press("SureBtn", "StuNumtxt", "S2004001"));
 	}
 
 	[Fact]
